@@ -523,7 +523,7 @@ namespace MVCProjectWiardBase
             {
                 // Waits for xcopy to finish so that later steps can open the copied files. Only a
                 // failure to start is caught; xcopy's exit code is not checked.
-                using (Process proc = Process.Start(psi))
+                using (System.Diagnostics.Process proc = System.Diagnostics.Process.Start(psi))
                     proc.WaitForExit();
 
             }
@@ -719,7 +719,7 @@ namespace MVCProjectWiardBase
             try
             {
                 CustomCmdLineHost host = new CustomCmdLineHost();
-                var engine = new Engine();
+                var engine = new Microsoft.VisualStudio.TextTemplating.Engine();
                 var input = new Uri(templatePath).LocalPath;
                 host.TemplateFileValue = input;
                 var templateContents = File.ReadAllText(input);

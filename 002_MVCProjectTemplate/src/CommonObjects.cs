@@ -116,7 +116,7 @@ namespace MVCProjectTemplate
             // to end with a backslash.
             string path = ReferenceKey.GetValue("") as string;
             // For ASP.NET, net40 and net45 get matching folders and every other framework goes to
-            // 4.5.1; other platforms use only the MVC version, with Version5 mapped to 4.5 and all
+            // 4.5.1; other platforms use only the MVC version, with MVC5 mapped to 4.5 and all
             // others to 4.0.
             if (platForm == TargetPlatform.ASPNET)
             {
@@ -136,7 +136,7 @@ namespace MVCProjectTemplate
             }
             else
             {
-                if (mvcVersion == MVCProjectWiardBase.MVCProjectVersions.Version5)
+                if (mvcVersion == MVCProjectWiardBase.MVCProjectVersions.MVC5)
                     path = path + "precompiledassemblies\\" + version + "\\4.5\\";
                 else
                     path = path + "precompiledassemblies\\" + version + "\\4.0\\";
@@ -146,7 +146,7 @@ namespace MVCProjectTemplate
         }
 
         /// <summary>
-        /// The MVC version enum name becomes the last folder, e.g. ...\MVC\Version4\; all three
+        /// The MVC version enum name becomes the last folder, e.g. ...\MVC\MVC4\; all three
         /// switch branches build the same path.
         /// </summary>
         public string GetMVCAssembliesInstallLocation(string version, MVCProjectWiardBase.MVCProjectVersions mvc)
@@ -162,10 +162,10 @@ namespace MVCProjectTemplate
             string path = ReferenceKey.GetValue("") as string;
             switch (mvc)
             {
-                case MVCProjectWiardBase.MVCProjectVersions.Version3:
+                case MVCProjectWiardBase.MVCProjectVersions.MVC3:
                     path = path + "precompiledassemblies\\" + version + "\\MVC\\"+mvc+"\\";
                     break;
-                case MVCProjectWiardBase.MVCProjectVersions.Version4:
+                case MVCProjectWiardBase.MVCProjectVersions.MVC4:
                     path = path + "precompiledassemblies\\" + version + "\\MVC\\" +mvc + "\\";
                     break;
                 default:

@@ -463,7 +463,7 @@ namespace MVCProjectTemplate
                                 }
                                 switch (_assembliesFrom)
                                 {
-                                    case AssembliesFrom.Package:
+                                    case AssembliesFrom.Gac:
                                         if (sAssemblyName.Contains("Syncfusion"))
                                         {
                                             int mvcData = 0;
@@ -479,7 +479,7 @@ namespace MVCProjectTemplate
                                                 _missingAssemblies.Remove(sAssemblyName);
                                         }
                                         break;
-                                    case AssembliesFrom.Installation:
+                                    case AssembliesFrom.InstalledLocation:
 
                                         CommonObjects commonObjects = new CommonObjects();
                                         int mvcData1 = 1;
@@ -537,7 +537,7 @@ namespace MVCProjectTemplate
 
                             switch (_assembliesFrom)
                             {
-                                case AssembliesFrom.Package:
+                                case AssembliesFrom.Gac:
                                     if (sAssemblyName.Contains("Syncfusion"))
                                     {
                                         if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, string.Empty, 0, sValue))
@@ -559,7 +559,7 @@ namespace MVCProjectTemplate
                                             _missingAssemblies.Remove(sAssemblyName);
                                     }
                                         break;
-                                case AssembliesFrom.Installation:
+                                case AssembliesFrom.InstalledLocation:
 
                                     CommonObjects commonObjects = new CommonObjects();
                                     int mvcData1 = 1;
@@ -794,12 +794,12 @@ namespace MVCProjectTemplate
                 string version = ProjectConfigurator.targetFramework;
                 replacementsDictionary["$targetframeworkversion$"] = version;
 
-                _targetFramework = version.Equals("3.0") ? TargetFramework.Framework30 :
-                                   version.Equals("3.5") ? TargetFramework.Framework35 :
-                                   version.Equals("4.0") ? TargetFramework.Framework40 :
-                                   version.Equals("4.5") ? TargetFramework.Framework45 :
-                                   Regex.IsMatch(version, "4.5.[\\d]") ? TargetFramework.Framework451 :
-                                   TargetFramework.Framework452;
+                _targetFramework = version.Equals("3.0") ? TargetFramework.net30 :
+                                   version.Equals("3.5") ? TargetFramework.net35 :
+                                   version.Equals("4.0") ? TargetFramework.net40 :
+                                   version.Equals("4.5") ? TargetFramework.net45 :
+                                   Regex.IsMatch(version, "4.5.[\\d]") ? TargetFramework.net451 :
+                                   TargetFramework.net46;
 
                 prjName = replacementsDictionary["$safeprojectname$"];                
 
@@ -863,7 +863,7 @@ namespace MVCProjectTemplate
 
 
 
-                    _assembliesFrom = ProjectConfigurator.assembliesFromGac ? AssembliesFrom.Package : AssembliesFrom.Installation;
+                    _assembliesFrom = ProjectConfigurator.assembliesFromGac ? AssembliesFrom.Gac : AssembliesFrom.InstalledLocation;
 
                     DeskTheme = string.IsNullOrEmpty(DeskTheme) ? "None" : DeskTheme;
 
@@ -1129,6 +1129,114 @@ namespace MVCProjectTemplate
         }
 
 
+
+        /// <summary>
+        /// Gives the new project its references, web.config entries, samples and NuGet packages.
+        /// </summary>
+        public void RunFinished()
+        {
+            if (string.IsNullOrEmpty(customMessage) || customMessage.Equals("CloseApp"))
+            {
+                throw new WizardCancelledException("Wizard Cancelled Exception thrown");
+            }
+
+            try
+            {
+                _projectWizardBase.GetAssemblyVersion(_projectMVCVersion);
+                PlatFormName platformName = ProjectConfigurator.targetPlatform == TargetPlatform.JS ? PlatFormName.MVC : PlatFormName.MVCClassic;
+                sXmlPath = _projectWizardBase.GetBuildInstalledLocation() + (ProjectConfigurator.targetPlatform == TargetPlatform.JS ?
+                    @"Utilities\Extensions\ASP.NET MVC\Resources\Xml Files\SyncProductsJS.xml" :
+                    @"Utilities\Extensions\ASP.NET MVC\Classic\Xml Files\SyncProducts" + _mvcVersion + ".xml");
+                XElement xElement = XElement.Load(sXmlPath);
+
+                // The same Tools and unique-product rules as a conversion: a selection made up
+                // only of either kind takes no "Common" entries.
+                foreach (var el in xElement.Descendants(XName.Get("Product")))
+                {
+                    if ((string)el.Attribute("productgroup") == "Tools")
+                        _toolsControls.Add((string)el.Attribute("name"));
+                    if ((string)el.Attribute("name") == "PredictiveAnalysis" || (string)el.Attribute("name") == "Presentation")
+                        _uniqControls.Add((string)el.Attribute("name"));
+                }
+                _isPureToolsProject = products.All(product => _toolsControls.Contains(product));
+                _isPureUniqProject = _uniqControls.Count > 0 && products.All(product => _uniqControls.Contains(product));
+
+                if (!_isPureToolsProject && !_isPureUniqProject)
+                    SearchAssembly("Common", xElement);
+                if (_isPureToolsProject && ProjectConfigurator.targetPlatform == TargetPlatform.JS)
+                    SearchAssembly("Common-Tools", xElement);
+                foreach (string product in products)
+                    SearchAssembly(product, xElement);
+
+                _isContinue = _missingAssemblies.Count == 0 ||
+                    new MissedAssembliesDialog(_assembliesFrom == AssembliesFrom.Gac ? "GAC" : "Installed", _missingAssemblies, WarningType.MISSINGASSEMBLY).IsProceed;
+                if (!_isContinue)
+                    return;
+
+                VSProject vsProject = (VSProject)wizardproject.Object;
+                foreach (string assembly in _assemblies)
+                {
+                    try
+                    {
+                        vsProject.References.Add(assembly);
+                    }
+                    catch (Exception)
+                    {
+                        // A reference that cannot be added is skipped, as in a conversion.
+                    }
+                }
+
+                configPath = wizardproject.ProjectItems.Item("Web.config").Properties.Item("FullPath").Value.ToString();
+                AddEntriesinWebConfig();
+
+                if (ProjectConfigurator.includeSamples)
+                {
+                    CreateSamples(platformName);
+                }
+
+                _projectWizardBase.NugetPackagesInstallation(wizardproject, _mvcVersion, _nugetServices, false);
+                wizardproject.Save("");
+            }
+            catch (Exception exp)
+            {
+                MessageBox.Show(exp.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Adds the samples of the products and features picked in the dialog.
+        /// </summary>
+        private void CreateSamples(PlatFormName platformName)
+        {
+            ObservableCollection<Product> userInterface = TargetProjectConfigurations.ProductFeatureDetails;
+            ProductFeatures = _projectWizardBase.GetSelectedProductsAndFeatures(userInterface.Where(product => product.IsChecked != false));
+            List<string> featureList = _projectWizardBase.GetSelectedFeatures(ProductFeatures);
+            XElement samples = _projectWizardBase.GetSelectedProductFeatures(ProductFeatures.Keys.ToList(), featureList, platformName, false);
+            List<XElement> productsNode = _projectWizardBase.GetSelectedProductsNode(samples, platformName);
+            int languageID = (int)_targetLanguage;
+            FileReference fileReference = new FileReference();
+
+            _projectWizardBase.AddFilesInViews(samples, _projectPath, featureList, isRazor, languageID, fileReference, string.Empty, DeskTheme, userInterface, ViewEngineId, false, wizardproject, platformName);
+            _projectWizardBase.AddFilesInControllers(samples, _projectPath, languageID, fileReference, userInterface, false, wizardproject, platformName);
+            _projectWizardBase.AddFilesInModels(samples, _projectPath, languageID, fileReference, userInterface, false, wizardproject, platformName);
+            _projectWizardBase.AddFilesInContent(samples, _projectPath, fileReference, false, wizardproject, userInterface, platformName);
+            _projectWizardBase.AddFilesInAppData(samples, _projectPath, userInterface, fileReference, false, wizardproject, platformName);
+            _projectWizardBase.AddFilesInScript(samples, _projectPath, featureList, false, fileReference, wizardproject, platformName);
+            _projectWizardBase.AddFilesToProjectDirectory(samples, _projectPath, platformName, false);
+
+            // A Layout sample links to its combined page and becomes the start page.
+            bool isLayoutCombination = ProductFeatures.ContainsKey("Layout");
+            _projectWizardBase.ModifyIndexPage(productsNode, _projectPath, isRazor, languageID, (int)_projectMVCVersion, isLayoutCombination, MVCVersions);
+            if (isLayoutCombination)
+            {
+                _projectWizardBase.RouteConfigFileChanges(_projectPath, (int)_projectMVCVersion, languageID);
+            }
+
+            if (ProductFeatures.ContainsKey("ReportViewer"))
+            {
+                _projectWizardBase.ReportViewerNugetPackagesInstallation(wizardproject, _mvcVersion, _nugetServices, false);
+            }
+        }
 
         public bool ShouldAddProjectItem(string filePath)
 

@@ -168,7 +168,7 @@ namespace MVCProjectTemplate
 
             // The zip name must match a template registered for this language, or no template path
             // comes back.
-            string projectTemplate = solution.GetProjectTemplate(sZipFileName, _projectLanguage.ToString());
+            string projectTemplate = solution.GetProjectTemplate(sZipFileName, _projectLanguage == MVCProjectLanguage.VB ? "VisualBasic" : "CSharp");
             solution.AddFromTemplate(projectTemplate, _destinationPath, _projectName, false);
             _customMessageRoot = string.Empty;
 
@@ -204,15 +204,15 @@ namespace MVCProjectTemplate
 
                 // "4.0" maps to Net40 and "4.5" to Net45. The pattern's dots match any character,
                 // so "4.5.1" and "4.5.2" both become Net451; anything else, such as "4.6", becomes
-                // Net452.
-                this._targetFramework = targetFramework.Equals("4.0") ? ProjectFrameworkVersions.Net40 : (targetFramework.Equals("4.5") ? ProjectFrameworkVersions.Net45 : (Regex.IsMatch(targetFramework, "4.5.[\\d]") ? ProjectFrameworkVersions.Net451 : ProjectFrameworkVersions.Net452));
+                // Net46.
+                this._targetFramework = targetFramework.Equals("4.0") ? ProjectFrameworkVersions.Net40 : (targetFramework.Equals("4.5") ? ProjectFrameworkVersions.Net45 : (Regex.IsMatch(targetFramework, "4.5.[\\d]") ? ProjectFrameworkVersions.Net451 : ProjectFrameworkVersions.Net46));
                 // The install path is searched for "10.0" and "11.0"; every other path is taken as
                 // 2013.
-                this._targetVisualStudio = (installedPath.Contains("10.0")) ? ProjectVSVersion._2010 : ((installedPath.Contains("11.0")) ? ProjectVSVersion._2012 : ProjectVSVersion._2013);
+                this._targetVisualStudio = (installedPath.Contains("10.0")) ? ProjectVSVersion.VS2010 : ((installedPath.Contains("11.0")) ? ProjectVSVersion.VS2012 : ProjectVSVersion.VS2013);
 
                 // The 2010 branch uses the destination directory as the solution folder instead of
                 // "$solutiondirectory$".
-                _solutionPath = (_targetVisualStudio == ProjectVSVersion._2010) ? replacementsDictionary["$destinationdirectory$"] : replacementsDictionary["$solutiondirectory$"];
+                _solutionPath = (_targetVisualStudio == ProjectVSVersion.VS2010) ? replacementsDictionary["$destinationdirectory$"] : replacementsDictionary["$solutiondirectory$"];
 
                 this._targetPlatform = tempType.Contains("JS") ? TargetPlatform.JS : TargetPlatform.MVC;
 
@@ -244,11 +244,11 @@ namespace MVCProjectTemplate
                     IWizardImplementationRoot.DeskTheme = TargetProjectConfigurations.SelectedTheme;
 
                     //Conditions to get enum value
-                    this._projectLanguage = (sLanguge.Contains("CSharp")) ? MVCProjectLanguage.CSharp : MVCProjectLanguage.VisualBasic;
-                    // Any version that is neither "MVC3" nor "MVC4" becomes MVC545.
-                    this._projectMVCVersion = (sMVCVersion.Contains("MVC3")) ? MVCProjectVersions.MVC3 : ((sMVCVersion.Contains("MVC4")) ? MVCProjectVersions.MVC4 : MVCProjectVersions.MVC545);
-                    // Any view engine not containing "Razor" is treated as Spark.
-                    this._projectViewEngine = (TargetProjectConfigurations.SelectedViewEngine.Contains("Razor")) ? MVCProjectViewEngine.Razor : MVCProjectViewEngine.Spark;
+                    this._projectLanguage = (sLanguge.Contains("CSharp")) ? MVCProjectLanguage.CSharp : MVCProjectLanguage.VB;
+                    // Any version that is neither "MVC3" nor "MVC4" becomes MVC5.
+                    this._projectMVCVersion = (sMVCVersion.Contains("MVC3")) ? MVCProjectVersions.MVC3 : ((sMVCVersion.Contains("MVC4")) ? MVCProjectVersions.MVC4 : MVCProjectVersions.MVC5);
+                    // Any view engine not containing "Razor" is treated as ASPX.
+                    this._projectViewEngine = (TargetProjectConfigurations.SelectedViewEngine.Contains("Razor")) ? MVCProjectViewEngine.Razor : MVCProjectViewEngine.ASPX;
 
                     ProjectConfigurator.selectedProducts = _customMessageRoot;
                     ProjectConfigurator.deskTheme = DeskTheme;

@@ -25,8 +25,8 @@ namespace MVCProjectTemplate
         public MainWindow(Project project, PlatFormName platformName)
         {
             TargetProjectConfigurations.IsConversionProject = true;
-            // Any platform other than JavaScript or ASPNETMVC maps to ASPNET.
-            ProjectConfigurator.targetPlatform = (platformName == PlatFormName.JavaScript) ? TargetPlatform.JS: ((platformName == PlatFormName.ASPNETMVC) ? TargetPlatform.MVC : TargetPlatform.ASPNET);
+            // Any platform other than MVC or MVCClassic maps to ASPNET.
+            ProjectConfigurator.targetPlatform = (platformName == PlatFormName.MVC) ? TargetPlatform.JS: ((platformName == PlatFormName.MVCClassic) ? TargetPlatform.MVC : TargetPlatform.ASPNET);
             TargetProjectConfigurations.AssembliesFromGac = "Added From GAC";
             InitializeComponent();
             // Set after InitializeComponent, so the views cannot read the project while they are

@@ -71,9 +71,9 @@ namespace MVCProjectTemplate
             // The XML folder depends on the platform: ASP.NET uses Resources, every other platform
             // uses Project Conversion.
             _vXmlPath = (MigrationConfigurations.platformName == PlatFormName.ASPNET) ? ((_installedLocation ) + "Utilities\\Extensions\\ASP.NET\\Resources\\Xml Files") : ((_installedLocation ) + "Utilities\\Extensions\\ASP.NET MVC\\Project Conversion\\Xml Files");
-            // Only ASPNETMVC uses GetVersionList; every other platform, ASPNET included, goes
+            // Only MVCClassic uses GetVersionList; every other platform, ASPNET included, goes
             // through ASPNETMVCGetVersionList.
-            Versions = (MigrationConfigurations.platformName == PlatFormName.ASPNETMVC) ? GetVersionList() : ASPNETMVCGetVersionList();
+            Versions = (MigrationConfigurations.platformName == PlatFormName.MVCClassic) ? GetVersionList() : ASPNETMVCGetVersionList();
             LocationSelectedIndex = 0;
         }
 

@@ -223,7 +223,7 @@ namespace MVCProjectTemplate
             }
 
             EnvDTE.ProjectItem webConfigFile = _project.DTE.Solution.FindProjectItem("Web.config");
-            string webConfigFilePath = webConfigFile.Properties.Item("FullPath").Value;
+            string webConfigFilePath = (string)webConfigFile.Properties.Item("FullPath").Value;
             XElement root = XElement.Load(webConfigFilePath);
             // This assumes that system.web and compilation exist. Only a missing assemblies
             // element is reported to the user.
@@ -235,7 +235,7 @@ namespace MVCProjectTemplate
             }
             if (MigrationConfigurations.platformName != PlatFormName.ASPNET)
             {
-                Reference mvcVersion = currentActiveProject.References.Find("System.Web.Mvc");
+                VSLangProj.Reference mvcVersion = currentActiveProject.References.Find("System.Web.Mvc");
                 _mvcprojectversion = mvcVersion.Version.ToString();
                 // Any System.Web.Mvc version not starting with 3 or 4 is treated as MVC5,
                 // including 2.0.
@@ -329,7 +329,7 @@ namespace MVCProjectTemplate
             count = _missingAssemblies.Count;
             if (count != 0)
             {
-                assemblyLocation = assemblyFrom == AssembliesFrom.GAC ? "GAC" : "Installed";
+                assemblyLocation = assemblyFrom == AssembliesFrom.Gac ? "GAC" : "Installed";
                 MissedAssembliesDialog syncDialog = new MissedAssembliesDialog(assemblyLocation, _missingAssemblies, 1);
                 // Migration goes ahead only if the user confirms in the dialog. When nothing is
                 // missing, the dialog is skipped and migration proceeds.
@@ -344,7 +344,7 @@ namespace MVCProjectTemplate
                     // the project never holds two versions of the same assembly.
                     currentActiveProject.References.Find(assembly).Remove();                        
                 }
-                if (MigrationConfigurations.platformName == PlatFormName.ASPWEBMVC || MigrationConfigurations.platformName == PlatFormName.ASPNET)
+                if (MigrationConfigurations.platformName == PlatFormName.MVC || MigrationConfigurations.platformName == PlatFormName.ASPNET)
                 {
                     var templatePath = _projectWizardBase.GetBuildInstalledLocation();
                     var extensionVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -352,7 +352,7 @@ namespace MVCProjectTemplate
                     // this extension's own version inside the install path.
                     templatePath = templatePath.Replace(extensionVersion, cmbversion.SelectedValue.ToString());
                     var projectFolder = Path.GetDirectoryName(_project.FullName);
-                    var productName = MigrationConfigurations.platformName == PlatFormName.ASPWEBMVC ? templatePath + @"Utilities\Extensions\ASP.NET MVC\Resources" : templatePath + @"Utilities\Extensions\ASP.NET\Resources";
+                    var productName = MigrationConfigurations.platformName == PlatFormName.MVC ? templatePath + @"Utilities\Extensions\ASP.NET MVC\Resources" : templatePath + @"Utilities\Extensions\ASP.NET\Resources";
                     var styleSourceFile = productName + "\\web";
                     var speVersion = cmbversion.SelectedValue.ToString();
                     var SPVersion = speVersion.Split('.').Select(int.Parse).ToArray();
@@ -491,7 +491,7 @@ namespace MVCProjectTemplate
                     else
                     {
                         version = _defaultversion;
-                        if (MigrationConfigurations.platformName == PlatFormName.ASPMVC)
+                        if (MigrationConfigurations.platformName == PlatFormName.MVCClassic)
                         {
                             if (!bisExist)
                             {
@@ -517,7 +517,7 @@ namespace MVCProjectTemplate
                 _projectWizardBase.SetVSStatusbarMessage("Project has migrated successfully.");
                 // For GAC assemblies, every HintPath is stripped from the project file, so
                 // references resolve from the GAC.
-                if (assemblyFrom == AssembliesFrom.GAC)
+                if (assemblyFrom == AssembliesFrom.Gac)
                 {
                     RemoveHintPath(_project.FullName);
                 }
@@ -633,7 +633,7 @@ namespace MVCProjectTemplate
                             Regex r3 = new Regex(@"AjaxMin(.*?)Culture");
                             {
                                 MatchCollection _mc2 = r3.Matches(str);
-                                VSProject currentActiveProject = _project.Object;
+                                VSProject currentActiveProject = (VSProject)_project.Object;
                                 // The minor part allows 1 to _subversion digits, so suffixed
                                 // minors such as "4400" still match when _subversion is 4 or more.
                                 Regex r2 = new Regex("[V|v]ersion\\s*=\\s*[\\d]{1,2}\\.[\\d]{1," + _subversion + "}\\.[\\d]{1,2}\\.[\\d]{1,3}");
@@ -808,7 +808,7 @@ namespace MVCProjectTemplate
         {
             // The assembly source is read here, so this must run before anything checks
             // assemblyFrom.
-            assemblyFrom = MigrationConfigurations.assembliesFromGac ? AssembliesFrom.GAC : AssembliesFrom.InstalledLocation;
+            assemblyFrom = MigrationConfigurations.assembliesFromGac ? AssembliesFrom.Gac : AssembliesFrom.InstalledLocation;
             string str = File.ReadAllText(projectFile);
             string location = string.Empty;
                 Regex r = new Regex(@"Syncfusion(.*?)Culture");
@@ -842,7 +842,7 @@ namespace MVCProjectTemplate
                             {
                                 Newversion = m.Value + "=neutral, PublicKeyToken=3d67ed1f87d44c89";
                             }
-                            Reference CurrProjReference = project.References.Find(NameVersion);
+                            VSLangProj.Reference CurrProjReference = project.References.Find(NameVersion);
 
                             string[] temp = cmbversion.SelectedItem.ToString().Split('.');
 

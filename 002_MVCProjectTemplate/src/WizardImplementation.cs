@@ -4,7 +4,6 @@ using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.Shell.Interop;
 using MVCProjectWiardBase;
-using Syncfusion.Tools.Controls;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -58,7 +57,7 @@ namespace MVCProjectTemplate
 
         ProjectItems _projectItems;
 
-        ConvertLangauage _language;
+        MVCProjectLanguage _language;
 
         MVCProjectVersions _mvcVersions;
 
@@ -105,7 +104,7 @@ namespace MVCProjectTemplate
                                                                             TargetFramework.net451 : TargetFramework.net46;
             // Assemblies are resolved from the GAC only when the configured source string contains
             // "GAC". Otherwise they come from the installed location.
-            _assembliesFrom = TargetProjectConfigurations.AssembliesFromGac.Contains("GAC") ? AssembliesFrom.GAC : AssembliesFrom.Installed;
+            _assembliesFrom = TargetProjectConfigurations.AssembliesFromGac.Contains("GAC") ? AssembliesFrom.Gac : AssembliesFrom.InstalledLocation;
 
             string xmlfilepath = _projectWizardBase.GetBuildInstalledLocation() + @"Utilities\Extensions\ASP.NET MVC\Classic\Xml Files";
 
@@ -115,27 +114,27 @@ namespace MVCProjectTemplate
                 _projectTypeGuid.Equals("{E53F8FEA-EAE0-44A6-8774-FFD645390401};{349c5851-65df-11da-9384-00065b846f21};{F184B08F-C81C-45F6-A57F-5ABD9991F28F}"))
             {
                 sXmlPath = xmlfilepath + @"\SyncProductsMVC3.xml";
-                _targetMVCVersion = MVCProjectVersions.Three;
+                _targetMVCVersion = MVCProjectVersions.MVC3;
             }
             else if (_projectTypeGuid.Equals("{E3E379DF-F4C6-4180-9B81-6769533ABE47};{349c5851-65df-11da-9384-00065b846f21};{fae04ec0-301f-11d3-bf4b-00c04f79efbc}") ||
                 _projectTypeGuid.Equals("{E3E379DF-F4C6-4180-9B81-6769533ABE47};{349c5851-65df-11da-9384-00065b846f21};{F184B08F-C81C-45F6-A57F-5ABD9991F28F}"))
             {
                 sXmlPath = xmlfilepath + @"\SyncProductsMVC4.xml";
                 isMVC4 = true;
-                _targetMVCVersion = MVCProjectVersions.Four;
+                _targetMVCVersion = MVCProjectVersions.MVC4;
             }
             else
             {
                 sXmlPath = xmlfilepath + @"\SyncProductsMVC5.xml";
                 isMVC5 = true;
-                _targetMVCVersion = MVCProjectVersions.Five;
+                _targetMVCVersion = MVCProjectVersions.MVC5;
             }
 
             // For ASP.NET and JS targets, the product XML chosen above is replaced with the
             // platform's own file, while the MVC version flags stay as set.
             sXmlPath = platformName == TargetPlatform.ASPNET ? _projectWizardBase.GetBuildInstalledLocation() + @"Utilities\Extensions\ASP.NET\Resources\Xml Files\SyncProductsASPNET.xml" : platformName == TargetPlatform.JS ? _projectWizardBase.GetBuildInstalledLocation() + @"Utilities\Extensions\ASP.NET MVC\Resources\Xml Files\SyncProductsJS.xml" : sXmlPath;
 
-            _mvcVersions = _targetMVCVersion == MVCProjectVersions.Three ? MVCProjectVersions.Three : (_targetMVCVersion == MVCProjectVersions.Four) ? MVCProjectVersions.Four : MVCProjectVersions.Five;
+            _mvcVersions = _targetMVCVersion == MVCProjectVersions.MVC3 ? MVCProjectVersions.MVC3 : (_targetMVCVersion == MVCProjectVersions.MVC4) ? MVCProjectVersions.MVC4 : MVCProjectVersions.MVC5;
              // The MVC version is passed to the wizard base before any version-replacement strings
              // are read from it in SearchAssembly.
              _projectWizardBase.GetAssemblyVersion(_mvcVersions);
@@ -248,7 +247,7 @@ namespace MVCProjectTemplate
                     if (hasLowerVersions)
                     {
                         MigrationWindow window = new MigrationWindow();
-                        PlatFormName name = (ProjectConfigurator.targetPlatform == TargetPlatform.ASPNET) ? PlatFormName.ASPNET : (ProjectConfigurator.targetPlatform == TargetPlatform.JS) ? PlatFormName.JAVASCRIPT : PlatFormName.MVC;
+                        PlatFormName name = (ProjectConfigurator.targetPlatform == TargetPlatform.ASPNET) ? PlatFormName.ASPNET : (ProjectConfigurator.targetPlatform == TargetPlatform.JS) ? PlatFormName.MVC : PlatFormName.MVCClassic;
                         window.GetProjectData(_project, name);
                         window.MigrateProject();
                     }
@@ -308,7 +307,7 @@ namespace MVCProjectTemplate
                     _count = _missingAssemblies.Count;
                     if (_count != 0)
                     {
-                        assemblyLocation = _assembliesFrom == AssembliesFrom.GAC ? "GAC" : "Installed";
+                        assemblyLocation = _assembliesFrom == AssembliesFrom.Gac ? "GAC" : "Installed";
                         MissedAssembliesDialog missedDialog = new MissedAssembliesDialog(assemblyLocation, _missingAssemblies, WarningType.MISSINGASSEMBLY);
                         _convert = missedDialog.IsProceed;
                     }   
@@ -360,14 +359,14 @@ namespace MVCProjectTemplate
                                 {
                                     if (this.MasterPage(commonObjects.CSharpRazorDesktopMaster) == null)
                                     {
-                                        AddEmbeddedFiles("Views\\Shared", commonObjects.CSharpRazorDesktopMaster, ConvertLangauage.CSharp);
+                                        AddEmbeddedFiles("Views\\Shared", commonObjects.CSharpRazorDesktopMaster, MVCProjectLanguage.CSharp);
                                     }
                                 }
                                 else
                                 {
                                     if (this.MasterPage(commonObjects.VBRazorDesktopMaster) == null)
                                     {
-                                        AddEmbeddedFiles("Views\\Shared", commonObjects.VBRazorDesktopMaster, ConvertLangauage.VB);
+                                        AddEmbeddedFiles("Views\\Shared", commonObjects.VBRazorDesktopMaster, MVCProjectLanguage.VB);
                                     }
                                 }
                             }
@@ -377,11 +376,11 @@ namespace MVCProjectTemplate
                                 {
                                     if (commonObjects.SelectedLanguage == "{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}")
                                     {
-                                        AddEmbeddedFiles("Views\\Shared", commonObjects.ASPXDesktopMaster, ConvertLangauage.CSharp);
+                                        AddEmbeddedFiles("Views\\Shared", commonObjects.ASPXDesktopMaster, MVCProjectLanguage.CSharp);
                                     }
                                     else
                                     {
-                                        AddEmbeddedFiles("Views\\Shared", commonObjects.ASPXDesktopMaster, ConvertLangauage.VB);
+                                        AddEmbeddedFiles("Views\\Shared", commonObjects.ASPXDesktopMaster, MVCProjectLanguage.VB);
                                     }
                                 }
                             }
@@ -584,7 +583,7 @@ namespace MVCProjectTemplate
                                 string temp1 = element.ToString().Replace("400", frameworkSuffix);
                                 refElement = XElement.Parse(temp1);
                             }
-                            if (_assembliesFrom == AssembliesFrom.GAC)
+                            if (_assembliesFrom == AssembliesFrom.Gac)
                             {
                                 int type = 0;
                                 if (assembly.Contains("Syncfusion"))
@@ -1028,7 +1027,7 @@ namespace MVCProjectTemplate
         ///<param name="targetFolder">The folder inside the project to which the files are added</param>
         ///<param name="sourceFileName">The name of the embedded file to be copied</param>
         ///<param name="language">The language of the project</param>
-        internal void AddEmbeddedFiles(string targetFolder, string sourceFileName, ConvertLangauage language)
+        internal void AddEmbeddedFiles(string targetFolder, string sourceFileName, MVCProjectLanguage language)
         {
 
             foreach (var name in GetType().Assembly.GetManifestResourceNames())
@@ -1046,11 +1045,11 @@ namespace MVCProjectTemplate
                     var reader = new StreamReader(name2);
                     // Site.Master is the only resource whose text changes: the VB output swaps C#
                     // for VB and drops "@;", while the C# output turns "@;" into ";".
-                    if (sourceFileName == "Site.Master" && language == ConvertLangauage.VB)
+                    if (sourceFileName == "Site.Master" && language == MVCProjectLanguage.VB)
                     {
                         File.AppendAllText(tempPath, reader.ReadToEnd().Replace("C#", "VB").Replace("@;", string.Empty));
                     }
-                    else if (sourceFileName == "Site.Master" && language == ConvertLangauage.CSharp)
+                    else if (sourceFileName == "Site.Master" && language == MVCProjectLanguage.CSharp)
                     {
                         File.AppendAllText(tempPath, reader.ReadToEnd().Replace("@;", ";"));
                     }
@@ -1068,7 +1067,7 @@ namespace MVCProjectTemplate
                             projectItem = this.GetProjectItem(_project, projectItem, str);
                             _projectItems = _projectItems.Item(str).ProjectItems;
                         }
-                        string destinationpath = projectItem[0].ToString() + ExtractFileName(name);
+                        string destinationpath = projectItem.FileNames[1] + ExtractFileName(name);
                         string relativeComparisionPath = targetFolder + "\\" + ExtractFileName(name);
                         // Skips files whose relative path already appears in the project file
                         // text, to avoid duplicate entries.
