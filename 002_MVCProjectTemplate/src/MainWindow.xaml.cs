@@ -19,6 +19,7 @@ namespace MVCProjectTemplate
             // Must be set before InitializeComponent, because the child views are built there and
             // may read it.
             TargetProjectConfigurations.IsConversionProject = false;
+            DataContext = new MainWindowViewModel();
             InitializeComponent();
         }
 
@@ -28,6 +29,7 @@ namespace MVCProjectTemplate
             // Any platform other than MVC or MVCClassic maps to ASPNET.
             ProjectConfigurator.targetPlatform = (platformName == PlatFormName.MVC) ? TargetPlatform.JS: ((platformName == PlatFormName.MVCClassic) ? TargetPlatform.MVC : TargetPlatform.ASPNET);
             TargetProjectConfigurations.AssembliesFromGac = "Added From GAC";
+            DataContext = new MainWindowViewModel();
             InitializeComponent();
             // Set after InitializeComponent, so the views cannot read the project while they are
             // being built.
