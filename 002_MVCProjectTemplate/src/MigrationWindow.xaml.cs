@@ -177,6 +177,7 @@ namespace MVCProjectTemplate
         public void GetProjectData(EnvDTE.Project Project, PlatFormName PlatformName)
         {
             MigrationConfigurations.platformName = PlatformName;
+            this.DataContext = new MigrationModel();
 
             this._project = Project;
             // Framework version and raw project text are read once, when the window opens. They
