@@ -1111,9 +1111,10 @@ namespace MVCProjectTemplate
 
         internal string ExtractFileName(string resourcepath)
         {
-            // The file name starts two characters after the last underscore in the resource name.
-            // For example, "a_xSite.Master" gives "Site.Master".
-            return (resourcepath.Substring(resourcepath.LastIndexOf('_') + 2, resourcepath.Length - (resourcepath.LastIndexOf('_') + 2)));
+            // The file name starts two characters after the first underscore in the resource name,
+            // so the file name may hold underscores itself. For example, "a_xSite.Master" gives
+            // "Site.Master" and "a_x_Layout.cshtml" gives "_Layout.cshtml".
+            return (resourcepath.Substring(resourcepath.IndexOf('_') + 2, resourcepath.Length - (resourcepath.IndexOf('_') + 2)));
         }
         internal ProjectItem GetProjectItem(EnvDTE.Project project, ProjectItem pitem, string folderName)
         {

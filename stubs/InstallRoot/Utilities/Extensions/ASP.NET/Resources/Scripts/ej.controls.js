@@ -1,0 +1,2 @@
+/* Stand-in install root: the script that a converted project gets. */
+window.ejControls = window.ejControls || {};
