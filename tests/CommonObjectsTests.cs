@@ -55,6 +55,7 @@ namespace MVCProjectWizard.Tests
             string path = _commonObjects.GetBaseAssembliesInstallLocation("11.4.0.26", TargetFramework.net45, MVCProjectVersions.MVC4, TargetPlatform.ASPNET);
 
             Assert.Equal("D:\\Old\\precompiledassemblies\\11.4.0.26\\4.5\\", path);
+            Assert.Equal("D:\\Old\\precompiledassemblies\\11.4.0.26\\\\MVC\\MVC3\\", _commonObjects.GetMVCAssembliesInstallLocation("11.4.0.26", MVCProjectVersions.MVC3));
         }
 
         [Fact]
