@@ -23,6 +23,8 @@ namespace MVCProjectWizard.Tests
         public void Dispose()
         {
             _registry.Dispose();
+            // Under Mono the backslash is part of the file name, so the file lies beside the folder.
+            File.Delete(string.Format("{0}\\devenv.exe", _ideFolder));
             Directory.Delete(_ideFolder, true);
         }
 
