@@ -160,12 +160,14 @@ namespace MVCProjectWiardBase
             errorsValue = errors;
         }
 
+        static AppDomain generationAppDomain;
+
         /// <summary>
-        /// A new domain is made for every run and never unloaded here.
+        /// One domain is made for the first run and reused by every later run.
         /// </summary>
         public AppDomain ProvideTemplatingAppDomain(string content)
         {
-            return AppDomain.CreateDomain("Generation App Domain");
+            return generationAppDomain ?? (generationAppDomain = AppDomain.CreateDomain("Generation App Domain"));
         }
     }
 }

@@ -4,7 +4,8 @@ using System.IO;
 namespace MVCProjectWiardBase
 {
     /// <summary>
-    /// Appends time-stamped messages to a text file in a folder beside the entry executable.
+    /// Appends time-stamped messages to a text file in a folder beside the entry executable, or
+    /// beside this assembly when the host process has no managed entry assembly (the IDE).
     /// </summary>
     public class ErrorLog
     {
@@ -40,7 +41,7 @@ namespace MVCProjectWiardBase
 
         private string GetApplicationPath()
         {
-            string FullpathOfDLL = System.Reflection.Assembly.GetEntryAssembly().CodeBase.ToString();
+            string FullpathOfDLL = (System.Reflection.Assembly.GetEntryAssembly() ?? System.Reflection.Assembly.GetExecutingAssembly()).CodeBase.ToString();
             FullpathOfDLL = System.IO.Path.GetDirectoryName(FullpathOfDLL);
             if (FullpathOfDLL.EndsWith("\\") == false)
             {

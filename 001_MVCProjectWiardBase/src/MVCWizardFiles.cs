@@ -308,10 +308,13 @@ namespace MVCProjectWiardBase
                   path = (string)key.GetValue("InstallPath");
                   if (path == null)
                   {
+                      key.Close();
                       key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\ASP.NET MVC 3\Runtime");
                       path = (key == null) ? null : (string)key.GetValue("InstallPath");
                   }
                   Installpath = (path == null) ? string.Empty : path;
+                  if (key != null)
+                      key.Close();
               }
                return Installpath;
           }
@@ -324,10 +327,13 @@ namespace MVCProjectWiardBase
                 path = (string)key.GetValue("InstallPath");
                 if (path == null)
                 {
+                    key.Close();
                     key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\ASP.NET MVC 4\Runtime");
                     path = (key == null) ? null : (string)key.GetValue("InstallPath");
                 }
                 Installpath = (path == null) ? string.Empty : path;
+                if (key != null)
+                    key.Close();
             }
             return Installpath;
         }
@@ -346,12 +352,15 @@ namespace MVCProjectWiardBase
                       path = (string)key.GetValue("InstallPath");
                       if (path == null)
                       {
+                          key.Close();
                           key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\ASP.NET Web Stack 5\Visual Studio 2013");
                           path = (key == null) ? null : (string)key.GetValue("InstallPath");
                       }
                       // Strips the IDE folder segment so the path names the shared install root.
                       // For example, "C:\X\Visual Studio 2013\" becomes "C:\X\".
                       Installpath = (path == null) ? string.Empty : path.Replace(@"Visual Studio 2013\", string.Empty);
+                      if (key != null)
+                          key.Close();
                   }
               }
               else if (IsVS2015Installed())
@@ -362,10 +371,13 @@ namespace MVCProjectWiardBase
                       path = (string)key.GetValue("InstallPath");
                       if (path == null)
                       {
+                          key.Close();
                           key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\ASP.NET Web Stack 5\Visual Studio 2015");
                           path = (key == null) ? null : (string)key.GetValue("InstallPath");
                       }
                       Installpath = (path == null) ? string.Empty : path.Replace(@"Visual Studio 2015\", string.Empty);
+                      if (key != null)
+                          key.Close();
                   }
               }
               
@@ -383,6 +395,7 @@ namespace MVCProjectWiardBase
             {
                 path = (string)key.GetValue("InstallDir");
                 vs12Installed = (System.IO.File.Exists(string.Format("{0}\\devenv.exe", path)));
+                key.Close();
             }
               return vs12Installed;
         }
@@ -394,6 +407,7 @@ namespace MVCProjectWiardBase
             {
                 path = (string)key.GetValue("InstallDir");
                 vs15Installed = (System.IO.File.Exists(string.Format("{0}\\devenv.exe", path)));
+                key.Close();
             }
             return vs15Installed;
         }

@@ -6,12 +6,12 @@ using System.Windows;
 namespace MVCProjectWiardBase
 {
     /// <summary>
-    /// Pairs a package version string with an integer form of it.
+    /// Pairs a package version string with its parsed form.
     /// </summary>
     internal class NupkgVersion
     {
         public string StrVersion;
-        public int Version;
+        public Version Version;
     }
     public class ProjectConfig
     {

@@ -322,7 +322,8 @@ namespace MVCProjectWiardBase
                         #region Uncheck conflicting features
 
                         //Get the Checked featured text and compare with other feature which can't be combined.If the featues is dependent then uncheck the corresponding checkbox
-                        if (features.Text == "Frozen Rows and Columns" && features.IsChecked.Value && selectedFeatureName != null)
+                        // When the user just checked Frozen, Grouping is unchecked.
+                        if (features.Text == "Frozen Rows and Columns" && features.IsChecked.Value && features.Text == selectedFeatureName)
                         {
                             foreach (Feature relatedfeatures in _product.Feature)
                             {
@@ -620,7 +621,8 @@ namespace MVCProjectWiardBase
                 _folders.Add(d);
 
                 // A directory whose full path contains findString is moved to the replaced name,
-                // and the new location is walked. A failed move is silently skipped.
+                // and the new location is walked once. A failed move is logged, and the directory
+                // is walked where it is.
                 if (d != null && d.FullName.Contains(findString))
                 {
                     try
@@ -629,12 +631,13 @@ namespace MVCProjectWiardBase
                         DirectoryInfo newDirectory = new DirectoryInfo(s);
                         d.MoveTo(s);
                         FullDirList(newDirectory, searchPattern, findString, replaceString, destinationLocation);
+                        continue;
                     }
-                    catch
-                    { }
+                    catch (Exception ex)
+                    {
+                        _errorLog.LogExceptionMessageToFile("MVCProjectWizardModel.cs - FullDirList() - " + ex.StackTrace);
+                    }
                 }
-                // The loop still recurses into the old DirectoryInfo after a move. Once the move
-                // succeeded, that path no longer exists.
                 FullDirList(d, searchPattern, findString, replaceString, destinationLocation);
             }
             return _files;
@@ -1578,7 +1581,7 @@ namespace MVCProjectWiardBase
                         }
                         // Editing replacements apply only to Grid on the non-MVC platform, and
                         // only when an Editing Type combo item was chosen.
-                        if (GetSelectedItem("Editing Type", fname, UserInterface) != "Select" && fname == "Grid" && platformName != PlatFormName.MVC)
+                        if (GetSelectedItem("Editing Type", fname, UserInterface) != string.Empty && fname == "Grid" && platformName != PlatFormName.MVC)
                         {
                             var productCategoryNode = new List<XElement>();
                             foreach (XElement _xele in _comCategory)
@@ -2250,6 +2253,7 @@ namespace MVCProjectWiardBase
             // callers append relative paths straight onto it, so it is expected to end with a
             // backslash. If the key is missing, registryKey is null and this throws.
             installedpath = registryKey.GetValue("").ToString();
+            registryKey.Close();
             return installedpath;
         }
         public void ReportViewerNugetPackagesInstallation(Project wizardproject, string mvcVersion, ServiceProvider _nugetService, bool IsCallFromSampleCreator)
@@ -2332,11 +2336,10 @@ namespace MVCProjectWiardBase
                     // these Remove calls, and the exception goes to the catch below.
                     var verString = strSplit[strSplit.Count() - 2].ToString().Remove(0, 1);
                     verString = verString.Remove(verString.Count() - 1, 1);
-                    int value = 0;
-                    // The comparable number is just the digits joined together, so "5.2.3" gives
-                    // 523 and "5.10.0" gives 5100. A version that does not parse stays 0, so it
-                    // sorts last.
-                    int.TryParse(verString.Replace(".", ""), out value);
+                    Version value;
+                    // The parts are compared one by one, so "5.10.0" ranks above "5.2.3". A
+                    // version that does not parse stays null, so it sorts last.
+                    Version.TryParse(verString, out value);
                     // Groups every .nupkg found in the folder by package id, so that the highest
                     // version of each id can be picked below.
                     if (keyValuePairs.ContainsKey(fileName))
@@ -2353,8 +2356,8 @@ namespace MVCProjectWiardBase
                 foreach (KeyValuePair<string, List<NupkgVersion>> pair in keyValuePairs)
                 {
                     string finalStr = string.Empty;
-                    // Takes the entry with the largest joined-digit number. StrVersion, not the
-                    // number, is what gets passed to the installer.
+                    // Takes the entry with the highest version. StrVersion, not the parsed
+                    // version, is what gets passed to the installer.
                     var nv = pair.Value.Select(x => x).OrderByDescending(p => p.Version).FirstOrDefault();
                     finalStr = nv.StrVersion;
                     // Only ids listed under the matching Packages element in
