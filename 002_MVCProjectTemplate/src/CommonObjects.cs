@@ -95,8 +95,8 @@ namespace MVCProjectTemplate
         internal string MVC5WebConfigNamespceFindString45 = "<httpRuntime targetFramework=\"4.5\" />";
         internal string MVC5WebConfigNamespceFindString451 = "<httpRuntime targetFramework=\"4.5.1\" />";
         /// <summary>
-        /// The 4.5 httpRuntime line is written back even when the 4.5.1 find string was the one
-        /// matched.
+        /// Holds the 4.5 httpRuntime line; where the 4.5.1 find string matched, the caller writes
+        /// 4.5.1 in its place.
         /// </summary>
         internal string MVC5WebConfigNamespceReplaceString = "<httpRuntime targetFramework=\"4.5\"/>\r\n<pages><namespaces>\r\n<add namespace=\"System.Web.Helpers\" />\r\n<add namespace=\"System.Web.Mvc\" />\r\n<add namespace=\"System.Web.Mvc.Ajax\" />\r\n<add namespace=\"System.Web.Mvc.Html\" />\r\n<add namespace=\"System.Web.Optimization\" />\r\n<add namespace=\"System.Web.Routing\" />\r\n<add namespace=\"System.Web.WebPages\" />\r\n</namespaces></pages>\r\n<httpHandlers></httpHandlers>";
 
@@ -115,6 +115,7 @@ namespace MVCProjectTemplate
             // The stored root is joined directly with "precompiledassemblies", so it is expected
             // to end with a backslash.
             string path = ReferenceKey.GetValue("") as string;
+            ReferenceKey.Close();
             // For ASP.NET, net40 and net45 get matching folders and every other framework goes to
             // 4.5.1; other platforms use only the MVC version, with MVC5 mapped to 4.5 and all
             // others to 4.0.
@@ -160,6 +161,7 @@ namespace MVCProjectTemplate
             string subKey = essentialStudioPath;
             RegistryKey ReferenceKey = Registry.LocalMachine.OpenSubKey(subKey + "\\" + version);
             string path = ReferenceKey.GetValue("") as string;
+            ReferenceKey.Close();
             switch (mvc)
             {
                 case MVCProjectWiardBase.MVCProjectVersions.MVC3:

@@ -500,7 +500,7 @@ namespace MVCProjectTemplate
                                             else if (!_missingAssemblies.Contains(sAssemblyName))
                                                 _missingAssemblies.Add(sAssemblyName);
                                         }
-                                        else if (sAssemblyName.Contains("Syncfusion") && sAssemblyName.ToLower().Contains("base") || sAssemblyName.ToLower().Contains("wpf") || sAssemblyName.ToLower().Contains("core") || sAssemblyName.ToLower().Contains("ej"))
+                                        else if (sAssemblyName.Contains("Syncfusion") && (sAssemblyName.ToLower().Contains("base") || sAssemblyName.ToLower().Contains("wpf") || sAssemblyName.ToLower().Contains("core") || sAssemblyName.ToLower().Contains("ej")))
                                         {
                                             string sBaseDllName = installPath + sAssemblyName + ".dll";
 
@@ -584,7 +584,7 @@ namespace MVCProjectTemplate
                         else
                         {                            
 
-                            if (sAssemblyName.Contains("Syncfusion") && sAssemblyName.ToLower().Contains("base") || sAssemblyName.ToLower().Contains("wpf") || sAssemblyName.ToLower().Contains("core") || sAssemblyName.ToLower().Contains("ej"))
+                            if (sAssemblyName.Contains("Syncfusion") && (sAssemblyName.ToLower().Contains("base") || sAssemblyName.ToLower().Contains("wpf") || sAssemblyName.ToLower().Contains("core") || sAssemblyName.ToLower().Contains("ej")))
                             {
                                 string sBaseDllName = installPath + sAssemblyName + ".dll";
 
@@ -644,7 +644,7 @@ namespace MVCProjectTemplate
 
                         var display = xEln.ToString();
 
-                        if (display.Contains(add))
+                        if (display.Contains(add + ","))
 
                             xEln.Remove();
 

@@ -243,8 +243,9 @@ namespace MVCProjectTemplate
                     }
                     foreach (var viewEngine in viewEngines.Descendants(XName.Get("ViewEngine")))
                     {
-                        // Skips duplicate engine names that appear in the XML.
-                        if (!ViewEngineList.Contains(viewEngine.Value))
+                        // Skips duplicate engine names that appear in the XML, and ASPX when the
+                        // chosen version is MVC5, as the TargetMVCVersion setter does.
+                        if (!ViewEngineList.Contains(viewEngine.Value) && !(viewEngine.Value == "ASPX" && TargetMVCVersion == "MVC5"))
                         {
                             ViewEngineList.Add(viewEngine.Value);
                         }

@@ -99,15 +99,14 @@ namespace MVCProjectTemplate
                     ids = InstalledVersion();
 
                     // PreviousVersion wins over NextVersion. If neither exists, id is empty and
-                    // Contains reports a match for any installed version, so an empty entry is
-                    // added.
+                    // matches no installed version.
                     string id = (xEle.Attribute(XName.Get("PreviousVersion")) != null) ? xEle.Attribute(XName.Get("PreviousVersion")).Value.ToString() : ((xEle.Attribute(XName.Get("NextVersion")) != null) ? xEle.Attribute(XName.Get("NextVersion")).Value.ToString() : string.Empty);
 
                     foreach (string version in ids)
                     {
-                        // This is a substring test, and one id is added once per installed version
-                        // it contains, so the list can hold duplicates.
-                        if (id.Contains(version))
+                        // Versionid holds each installed version once, so an id is added at most
+                        // once.
+                        if (id == version)
                             versions.Add(id);
                     }
                 }
@@ -142,7 +141,7 @@ namespace MVCProjectTemplate
 
                     foreach (string version in ids)
                     {
-                        if (id.Contains(version))
+                        if (id == version)
                         {
                             if (MigrationConfigurations.platformName == PlatFormName.ASPNET)
                                 versions.Add(id);
@@ -238,6 +237,7 @@ namespace MVCProjectTemplate
                     // runs with the previous subkey's path and id.
                     if (!Regex.IsMatch(subKeyName, "^[a-zA-Z]"))
                     {
+                        PlatformRegistryEntry = false;
                         VersionKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Syncfusion\Essential Suite\InstalledVersions\" + subKeyName);
                         // Reads the key's default value as the install root. The paths below are
                         // appended straight onto it, so it has to end with a separator.
@@ -250,11 +250,12 @@ namespace MVCProjectTemplate
                             // test. An empty name still passes through the other two tests.
                             if (!string.IsNullOrEmpty(pName) && pName.ToLower().Contains("asp.net mvc") ||  pName.ToLower().Contains("asp.net mvc (classic)") || pName.ToLower().Contains("asp.net)"))
                             {
-                                // Never reset to false, so once any version sets it, every later
-                                // subkey is accepted.
+                                // Reset for each subkey, so only a version whose own entry names
+                                // a platform is accepted.
                                 PlatformRegistryEntry = true;
                             }
                         }
+                        VersionKey.Close();
                     }
                     if (File.Exists(BuildInstalledPath + "Infrastructure\\StartSampleBrowser\\ASPNET MVC\\StartSampleBrowserMVC.exe") || File.Exists(BuildInstalledPath + "Infrastructure\\StartSampleBrowser\\ASPNET MVC (Classic)\\StartSampleBrowserMVCClassic.exe") || File.Exists(BuildInstalledPath + "Infrastructure\\StartSampleBrowser\\ASPNET\\StartSampleBrowserASP.exe") || PlatformRegistryEntry)
                     {
@@ -264,6 +265,7 @@ namespace MVCProjectTemplate
                             Versionid.Add(id);
                     }
                 }
+                Key.Close();
             }
             return Versionid;
         }

@@ -477,7 +477,7 @@ namespace MVCProjectTemplate
                 {
                     foreach (XAttribute item in elements)
                     {
-                        bisExist = item.Value.Contains("Syncfusion.Theme.Base") ? true : false;
+                        bisExist = item.Value.Contains("Syncfusion.Theme.Base") ? true : bisExist;
                     }
                     if (cmbversion.SelectedItem.ToString() == "10.3.0.43")
                     {
@@ -873,7 +873,7 @@ namespace MVCProjectTemplate
 
                                 if (assemblyName.Contains("Syncfusion"))
                                 {
-                                    location = GetInstallLocation(assemblyName);
+                                    location = assemblyFrom == AssembliesFrom.InstalledLocation ? GetInstallLocation(assemblyName) : string.Empty;
                                         // If an assembly is found at the target version, it is
                                         // queued for adding. If not, it is listed as missing once.
                                         if (_commonValidations.AssemblyExist(assemblyName, version, location, assemblyfrom.SelectedIndex, _assemblyFullName))
@@ -917,6 +917,7 @@ namespace MVCProjectTemplate
             // default value is the install root.
             RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Syncfusion\Essential Suite\InstalledVersions\" + currentSelectedItem);
             String location = registryKey.GetValue("") as String;
+            registryKey.Close();
             var  str= location + @"precompiledassemblies\"+currentSelectedItem;
 
             if (assembly.ToLower().Contains("mvc"))

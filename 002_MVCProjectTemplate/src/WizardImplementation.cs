@@ -343,12 +343,12 @@ namespace MVCProjectTemplate
                             catch (Exception ex)
                             {
                                 // A reference that is already present is skipped. Any other
-                                // failure is also swallowed, so the loop always tries every
-                                // assembly.
+                                // failure is shown, and the loop goes on with the next assembly.
                                 if (ex.Message.Contains("already exists in the project."))
                                 {
                                     continue;
                                 }
+                                MessageBox.Show(ex.Message);
                             }
                         }
                         if (commonObjects.IsDesktop)
@@ -415,9 +415,9 @@ namespace MVCProjectTemplate
                                 string fileName = Path.GetFileName(filepath);
                                 if (fileName.Contains(".js"))
                                 {
-                                    // Any script whose source path contains "ej" goes into
+                                    // Any script whose file name contains "ej" goes into
                                     // Scripts\ej; all other scripts go into Scripts.
-                                    string path = filepath.Contains("ej")? destPath + @"\Scripts\ej\":destPath + @"\Scripts\";
+                                    string path = fileName.Contains("ej")? destPath + @"\Scripts\ej\":destPath + @"\Scripts\";
                                     if (!Directory.Exists(path))
                                     {
                                         Directory.CreateDirectory(path);
@@ -731,7 +731,7 @@ namespace MVCProjectTemplate
                             if (webconfigString.Contains(commonObjects.MVC5WebConfigNamespceFindString45))
                                 webconfigString = webconfigString.Replace(commonObjects.MVC5WebConfigNamespceFindString45, commonObjects.MVC5WebConfigNamespceReplaceString);
                             if (webconfigString.Contains(commonObjects.MVC5WebConfigNamespceFindString451))
-                                webconfigString = webconfigString.Replace(commonObjects.MVC5WebConfigNamespceFindString451, commonObjects.MVC5WebConfigNamespceReplaceString);
+                                webconfigString = webconfigString.Replace(commonObjects.MVC5WebConfigNamespceFindString451, commonObjects.MVC5WebConfigNamespceReplaceString.Replace(CommonObjects.webConfigFileTargetFramework45, CommonObjects.webConfigFileTargetFramework451));
                             if (!webconfigString.Contains(commonObjects.MVC5WebVConfigWebServerString))
                                 webconfigString = webconfigString.Replace(commonObjects.MVC5WebConfigWebServerFindString, commonObjects.MVC5WebConfigWebServerReplaceString);
                             webconfifElement = XElement.Parse(webconfigString);
@@ -809,9 +809,9 @@ namespace MVCProjectTemplate
                             }
                         }
                     }
-                    // The ASP.NET framework suffix here includes 460 for net46, unlike the
-                    // reference rewrite in SearchAssembly.
-                    string version = _targetFrameworkVersion == TargetFramework.net40 ? "400" : _targetFrameworkVersion == TargetFramework.net45 ? "450" :_targetFrameworkVersion==TargetFramework.net46? "460" : "451";
+                    // The ASP.NET framework suffix here matches the reference rewrite in
+                    // SearchAssembly: net451 and net46 both give 451.
+                    string version = _targetFrameworkVersion == TargetFramework.net40 ? "400" : _targetFrameworkVersion == TargetFramework.net45 ? "450" : "451";
                     string temp1 = assembliesElement.ToString().Replace("400",version);
                     Addhandlers(addAssemblyElement,XElement.Parse(temp1), "assembly");
                     XElement pages = null;
@@ -1057,6 +1057,7 @@ namespace MVCProjectTemplate
                     {
                         File.AppendAllText(tempPath, reader.ReadToEnd());
                     }
+                    reader.Close();
                     ProjectItem projectItem = null;
                     try
                     {
@@ -1081,8 +1082,10 @@ namespace MVCProjectTemplate
                         }
                         System.IO.File.Delete(tempPath);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        System.IO.File.Delete(tempPath);
+                        MessageBox.Show(ex.Message);
                         break;
                     }
                 }
