@@ -1062,6 +1062,8 @@ namespace MVCProjectTemplate
 
                 packagePath = skey32.GetValue(null).ToString();
 
+                skey32.Close();
+
             }
 
             else
@@ -1071,6 +1073,8 @@ namespace MVCProjectTemplate
                 var skey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Syncfusion\Essential Suite\InstalledVersions\" + s);
 
                 packagePath = skey.GetValue(null).ToString();
+
+                skey.Close();
 
             }
 
@@ -1180,9 +1184,12 @@ namespace MVCProjectTemplate
                     {
                         vsProject.References.Add(assembly);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        // A reference that cannot be added is skipped, as in a conversion.
+                        // As in a conversion, a reference that is already present is skipped and
+                        // any other failure is shown.
+                        if (!ex.Message.Contains("already exists in the project."))
+                            MessageBox.Show(ex.Message);
                     }
                 }
 

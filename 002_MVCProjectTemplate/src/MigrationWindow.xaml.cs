@@ -428,9 +428,9 @@ namespace MVCProjectTemplate
                         var fileName = Path.GetFileName(scriptFile);
                         if (fileName.Contains(".js"))
                         {
-                            // Any source path that contains "ej" sends the file to Scripts\ej.
+                            // Any file name that contains "ej" sends the file to Scripts\ej.
                             // Other files go to Scripts.
-                            var destinationPath = scriptFile.Contains("ej") ? projectFolder + @"\Scripts\ej\" : projectFolder + @"\Scripts\";
+                            var destinationPath = fileName.Contains("ej") ? projectFolder + @"\Scripts\ej\" : projectFolder + @"\Scripts\";
                             if (!Directory.Exists(destinationPath))
                             {
                                 Directory.CreateDirectory(destinationPath);
@@ -464,7 +464,7 @@ namespace MVCProjectTemplate
                             // the serialized config. After reparsing, root no longer shares nodes
                             // with root1, so any later root1.Add does not reach the saved file in
                             // that case.
-                            if (addNode.ToString().Contains(missingValue) && str.Contains(addNode.ToString()))
+                            if (addNode.ToString().Contains(missingValue + ",") && str.Contains(addNode.ToString()))
                             {
                                 str = str.Replace(addNode.ToString(), string.Empty);
 

@@ -773,8 +773,8 @@ namespace MVCProjectTemplate
                         handlerRemove = webconfifElement.Element("system.webServer").Element("handlers");
                     }
 
-                    // Any add entry whose text contains the name of a missing assembly is dropped,
-                    // so config lines never point at assemblies that were not found.
+                    // Any add entry that names a missing assembly is dropped, so config lines
+                    // never point at assemblies that were not found.
                     foreach (var assembly in assemblies)
                     {
 
@@ -782,7 +782,7 @@ namespace MVCProjectTemplate
                         foreach (var elem in el)
                         {
                             string value = elem.ToString();
-                            if (value.Contains(assembly))
+                            if (value.Contains(assembly + ","))
                             {
                                 elem.Remove();
                             }
@@ -803,7 +803,7 @@ namespace MVCProjectTemplate
                         foreach (var elem in el)
                         {
                             string value = elem.ToString();
-                            if (value.Contains(assembly))
+                            if (value.Contains(assembly + ","))
                             {
                                 elem.Remove();
                             }
