@@ -1,16 +1,4 @@
-using Microsoft.VisualStudio.Shell;
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel.Design;
-using System.Reflection;
 using System.Runtime.InteropServices;
-
-using System.IO;
-using EnvDTE;
-using System.Diagnostics.CodeAnalysis;
-using NuGet.VisualStudio;
-using Microsoft.VisualStudio.ComponentModelHost;
 
 namespace NuGet.VisualStudio
 {
