@@ -466,8 +466,7 @@ namespace MVCProjectTemplate
                                     case AssembliesFrom.Gac:
                                         if (sAssemblyName.Contains("Syncfusion"))
                                         {
-                                            int mvcData = 0;
-                                            if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, string.Empty, mvcData, sValue))
+                                            if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, string.Empty, (int)AssembliesFrom.Gac, sValue))
                                                 _assemblies.Add(sValue);
                                             else if (!_missingAssemblies.Contains(sAssemblyName))
                                                 _missingAssemblies.Add(sAssemblyName);
@@ -482,16 +481,15 @@ namespace MVCProjectTemplate
                                     case AssembliesFrom.InstalledLocation:
 
                                         CommonObjects commonObjects = new CommonObjects();
-                                        int mvcData1 = 1;
 
                                         installPath = commonObjects.GetBaseAssembliesInstallLocation(sVersion, _targetFramework, _projectMVCVersion, _targetPlatform);
-                                        string sLocation2 = commonObjects.GetMVCAssembliesInstallLocation(sVersion, _projectMVCVersion);
+                                        string mvcAssemblyLocation = commonObjects.GetMVCAssembliesInstallLocation(sVersion, _projectMVCVersion);
 
                                         if (sAssemblyName.Contains("Syncfusion") && sAssemblyName.ToLower().Contains("mvc"))
                                         {
-                                            string sMvcDllName = sLocation2 + sAssemblyName + ".dll";
+                                            string sMvcDllName = mvcAssemblyLocation + sAssemblyName + ".dll";
                                             
-                                            if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, sLocation2, mvcData1, sValue))
+                                            if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, mvcAssemblyLocation, (int)AssembliesFrom.InstalledLocation, sValue))
                                             {
                                                 _assemblies.Add(sMvcDllName);
                                                 if (_missingAssemblies.Contains(sAssemblyName))
@@ -540,7 +538,7 @@ namespace MVCProjectTemplate
                                 case AssembliesFrom.Gac:
                                     if (sAssemblyName.Contains("Syncfusion"))
                                     {
-                                        if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, string.Empty, 0, sValue))
+                                        if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, string.Empty, (int)AssembliesFrom.Gac, sValue))
                                         {
                                             _assemblies.Add(sValue);
                                             if (_missingAssemblies.Contains(sAssemblyName))
@@ -551,7 +549,7 @@ namespace MVCProjectTemplate
                                     }
                                     else
                                     {
-                                        if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, string.Empty, 0, el.Value))
+                                        if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, string.Empty, (int)AssembliesFrom.Gac, el.Value))
                                         {
                                             _assemblies.Add(el.Value);
                                         }
@@ -562,15 +560,14 @@ namespace MVCProjectTemplate
                                 case AssembliesFrom.InstalledLocation:
 
                                     CommonObjects commonObjects = new CommonObjects();
-                                    int mvcData1 = 1;
                                     installPath = commonObjects.GetBaseAssembliesInstallLocation(sVersion, _targetFramework, _projectMVCVersion, _targetPlatform);
 
-                                    string sLocation2 = commonObjects.GetMVCAssembliesInstallLocation(sVersion, _projectMVCVersion);
+                                    string mvcAssemblyLocation = commonObjects.GetMVCAssembliesInstallLocation(sVersion, _projectMVCVersion);
 
-                                    string path = sAssemblyName.ToLower().Contains("mvc") ? sLocation2 + sAssemblyName + ".dll" : installPath + sAssemblyName + ".dll";
-                                    string version = sAssemblyName.ToLower().Contains("mvc") ? sLocation2 : installPath;
+                                    string path = sAssemblyName.ToLower().Contains("mvc") ? mvcAssemblyLocation + sAssemblyName + ".dll" : installPath + sAssemblyName + ".dll";
+                                    string assemblyFolder = sAssemblyName.ToLower().Contains("mvc") ? mvcAssemblyLocation : installPath;
 
-                                    if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, version, mvcData1, sValue))
+                                    if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, assemblyFolder, (int)AssembliesFrom.InstalledLocation, sValue))
                                     {
                                         _assemblies.Add(path);
                                         if (_missingAssemblies.Contains(sAssemblyName))
@@ -588,8 +585,7 @@ namespace MVCProjectTemplate
                             {
                                 string sBaseDllName = installPath + sAssemblyName + ".dll";
 
-                                int mvcValue = 1;
-                                if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, installPath, mvcValue, string.Empty))
+                                if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, installPath, (int)AssembliesFrom.InstalledLocation, string.Empty))
                                 {
                                     _assemblies.Add(sBaseDllName);
                                     if (_missingAssemblies.Contains(sAssemblyName))
@@ -601,8 +597,7 @@ namespace MVCProjectTemplate
 
                             else
                             {
-                                int mvcValue = 0;
-                                if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, string.Empty, mvcValue, el.Value))
+                                if (_commonValidation.AssemblyExist(sAssemblyName, sVersion, string.Empty, (int)AssembliesFrom.Gac, el.Value))
                                 {
                                     _assemblies.Add(el.Value);
                                 }

@@ -331,7 +331,7 @@ namespace MVCProjectTemplate
             if (count != 0)
             {
                 assemblyLocation = assemblyFrom == AssembliesFrom.Gac ? "GAC" : "Installed";
-                MissedAssembliesDialog syncDialog = new MissedAssembliesDialog(assemblyLocation, _missingAssemblies, 1);
+                MissedAssembliesDialog syncDialog = new MissedAssembliesDialog(assemblyLocation, _missingAssemblies, WarningType.MISSINGASSEMBLY);
                 // Migration goes ahead only if the user confirms in the dialog. When nothing is
                 // missing, the dialog is skipped and migration proceeds.
                 migrate = syncDialog.IsProceed;                   

@@ -38,10 +38,10 @@ namespace MVCProjectTemplate
             // it directly.
             MissedAssembliesList.ItemsSource=missedlist.OrderBy(h => h);
              this.Owner = Application.Current.MainWindow;
-            // Only a messageType of 1 gives the missing-assemblies text; any other value shows the
+            // Only MISSINGASSEMBLY gives the missing-assemblies text; any other value shows the
             // conflict text.
-            this.headerText.Content = messageType==1? "Missing Assemblies": "Assemblies conflict";
-            this.messageText.Text = messageType == 1 ? messageText1 : messageText2;
+            this.headerText.Content = messageType == WarningType.MISSINGASSEMBLY ? "Missing Assemblies": "Assemblies conflict";
+            this.messageText.Text = messageType == WarningType.MISSINGASSEMBLY ? messageText1 : messageText2;
             this.ShowDialog();
            
         }

@@ -110,14 +110,14 @@ namespace MVCProjectTemplate
 
             // The first GUID in the aggregate project-type list picks the MVC version. Any
             // combination not listed here is treated as MVC 5.
-            if (_projectTypeGuid.Equals("{E53F8FEA-EAE0-44A6-8774-FFD645390401};{349c5851-65df-11da-9384-00065b846f21};{fae04ec0-301f-11d3-bf4b-00c04f79efbc}") ||
-                _projectTypeGuid.Equals("{E53F8FEA-EAE0-44A6-8774-FFD645390401};{349c5851-65df-11da-9384-00065b846f21};{F184B08F-C81C-45F6-A57F-5ABD9991F28F}"))
+            if (_projectTypeGuid.Equals(ProjectGUIDCollection.ASP_NET_MVC3_CSharp) ||
+                _projectTypeGuid.Equals(ProjectGUIDCollection.ASP_NET_MVC3_VB))
             {
                 sXmlPath = xmlfilepath + @"\SyncProductsMVC3.xml";
                 _targetMVCVersion = MVCProjectVersions.MVC3;
             }
-            else if (_projectTypeGuid.Equals("{E3E379DF-F4C6-4180-9B81-6769533ABE47};{349c5851-65df-11da-9384-00065b846f21};{fae04ec0-301f-11d3-bf4b-00c04f79efbc}") ||
-                _projectTypeGuid.Equals("{E3E379DF-F4C6-4180-9B81-6769533ABE47};{349c5851-65df-11da-9384-00065b846f21};{F184B08F-C81C-45F6-A57F-5ABD9991F28F}"))
+            else if (_projectTypeGuid.Equals(ProjectGUIDCollection.ASP_NET_MVC4_CSharp) ||
+                _projectTypeGuid.Equals(ProjectGUIDCollection.ASP_NET_MVC4_VB))
             {
                 sXmlPath = xmlfilepath + @"\SyncProductsMVC4.xml";
                 isMVC4 = true;
@@ -355,7 +355,7 @@ namespace MVCProjectTemplate
                         {
                             if (isRazor)
                             {
-                                if (commonObjects.SelectedLanguage == "{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}")
+                                if (commonObjects.SelectedLanguage == ProjectGUIDCollection.CSharpLanguage)
                                 {
                                     if (this.MasterPage(commonObjects.CSharpRazorDesktopMaster) == null)
                                     {
@@ -374,7 +374,7 @@ namespace MVCProjectTemplate
                             {
                                 if (this.MasterPage(commonObjects.ASPXDesktopMaster) == null)
                                 {
-                                    if (commonObjects.SelectedLanguage == "{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}")
+                                    if (commonObjects.SelectedLanguage == ProjectGUIDCollection.CSharpLanguage)
                                     {
                                         AddEmbeddedFiles("Views\\Shared", commonObjects.ASPXDesktopMaster, MVCProjectLanguage.CSharp);
                                     }
@@ -1140,7 +1140,7 @@ namespace MVCProjectTemplate
         private void UpdateMasterPage(CommonObjects commonObjects, List<string> products)
         {
             bool isCS = false;
-            if (commonObjects.SelectedLanguage == "{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}")
+            if (commonObjects.SelectedLanguage == ProjectGUIDCollection.CSharpLanguage)
             {
                 isCS = true;
             }
@@ -1247,7 +1247,7 @@ namespace MVCProjectTemplate
                         {
                             int index;
                             string textToinsert;
-                            if (commonObjects.SelectedLanguage != "{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}")
+                            if (commonObjects.SelectedLanguage != ProjectGUIDCollection.CSharpLanguage)
                             {
                                 index = styleManagerString.IndexOf("\r\nstyleManager.Register(Function(s) s.Add(\"~/Content/Site.css\"))");
                                 textToinsert = "\r\nstyleManager.Register(Function(s) s.Add(ComponentType." + controlType + ")) ";

@@ -764,8 +764,8 @@ namespace MVCProjectWiardBase
             }
             else
             {
-                // Platform 0 is the Classic layout; any other value uses the ASP.NET MVC folders.
-                string PathString = (int)platformName == 0 ? "Utilities\\Sample Creator\\ASP.NET MVC Classic\\Templates\\" : "Utilities\\Sample Creator\\ASP.NET MVC\\Templates\\";
+                // The classic platform has its own layout; any other uses the ASP.NET MVC folders.
+                string PathString = platformName == PlatFormName.MVCClassic ? "Utilities\\Sample Creator\\ASP.NET MVC Classic\\Templates\\" : "Utilities\\Sample Creator\\ASP.NET MVC\\Templates\\";
                 path = MVCLanguageID == 1 ? GetBuildInstalledLocation() + PathString + "CSharp" : GetBuildInstalledLocation() + PathString + "VB";
             }
             return path;
@@ -982,12 +982,12 @@ namespace MVCProjectWiardBase
 
 
         /// <summary>
-        /// Platform 0 reads Sample.xml and MVC reads ASPMVCSamples.xml. The returned tree is the
-        /// trimmed copy, and the file on disk is not changed.
+        /// The classic platform reads Sample.xml and MVC reads ASPMVCSamples.xml. The returned tree
+        /// is the trimmed copy, and the file on disk is not changed.
         /// </summary>
         public XElement GetSelectedProductFeatures(List<string> productList, List<string> featureList, PlatFormName platformName, bool IsCallFromSampleCreator)
         {
-            string xfilePath = (int)platformName == 0 ? "\\Resources\\Sample.xml" : "\\Resources\\ASPMVCSamples.xml";
+            string xfilePath = platformName == PlatFormName.MVCClassic ? "\\Resources\\Sample.xml" : "\\Resources\\ASPMVCSamples.xml";
             string PathString = platformName == PlatFormName.MVC ? "Utilities\\Sample Creator\\ASP.NET MVC" : "Utilities\\Sample Creator\\ASP.NET MVC Classic";
             string xFilePath = IsCallFromSampleCreator ? Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) : GetBuildInstalledLocation() + PathString;
             #region Copy all Selected Product and Controller to xml
@@ -1049,7 +1049,7 @@ namespace MVCProjectWiardBase
             {
                 Directory.CreateDirectory(path);
             }
-            path = path + ((int)platformName == 0 ? "\\Sample.xml" : "\\ASPMVCSamples.xml");
+            path = path + (platformName == PlatFormName.MVCClassic ? "\\Sample.xml" : "\\ASPMVCSamples.xml");
             System.IO.File.WriteAllText(path, xElement.ToString());
             XDocument Doc = XDocument.Load(path);
             // The root element must be SampleSetting; otherwise Element returns null and this
@@ -1633,9 +1633,9 @@ namespace MVCProjectWiardBase
         }
 
         /// <summary>
-        /// Platform 0 copies a shared sprite and per-product images into Content\SyncfusionImages
-        /// and returns references. The other platform copies whole image folders by product name
-        /// and returns "".
+        /// The classic platform copies a shared sprite and per-product images into
+        /// Content\SyncfusionImages and returns references. The other platform copies whole image
+        /// folders by product name and returns "".
         /// </summary>
         public string AddFilesInContent(XElement xElement, string projectPath, FileReference _fileReference, bool IsCallFromSampleCreator, Project wizardproject, ObservableCollection<Product> UserInterface, PlatFormName platformName)
         {
@@ -1648,10 +1648,10 @@ namespace MVCProjectWiardBase
                 string encodeStr_filereference = string.Empty;
                 string encodeStr_filePath = string.Empty;
                 string retStr = string.Empty;
-                string PathString = (int)platformName == 0 ? "Utilities\\Sample Creator\\ASP.NET MVC Classic\\Templates\\Images\\" : "Utilities\\Sample Creator\\ASP.NET MVC\\Templates\\Images\\";
+                string PathString = platformName == PlatFormName.MVCClassic ? "Utilities\\Sample Creator\\ASP.NET MVC Classic\\Templates\\Images\\" : "Utilities\\Sample Creator\\ASP.NET MVC\\Templates\\Images\\";
                 string basePath = GetBuildInstalledLocation() + PathString;
                 List<XElement> productNode = xElement.Elements("Product").ToList();
-                if ((int)platformName == 0)
+                if (platformName == PlatFormName.MVCClassic)
                 {
                     if (!Directory.Exists(targetPath1))
                     {
@@ -1957,8 +1957,8 @@ namespace MVCProjectWiardBase
 
 
         /// <summary>
-        /// Copies per-product data files into App_Data. Platform 0 handles ReportViewer and
-        /// PdfViewer; MVC handles Grid, Diagram, ReportViewer, Maps, PredictiveAnalysis and
+        /// Copies per-product data files into App_Data. The classic platform handles ReportViewer
+        /// and PdfViewer; MVC handles Grid, Diagram, ReportViewer, Maps, PredictiveAnalysis and
         /// Presentation. Returns the references for the sample creator.
         /// </summary>
         public string AddFilesInAppData(XElement xElement, string projectPath, ObservableCollection<Product> UserInterface, FileReference _fileReference, bool IsCallFromSampleCreator, Project wizardproject, PlatFormName platformName)
@@ -1969,14 +1969,14 @@ namespace MVCProjectWiardBase
                 string encodeStr_filereference = string.Empty;
                 string targetPath = string.Empty;
                 string str_filereference = string.Empty;
-                string PathString = (int)platformName == 0 ? "Utilities\\Sample Creator\\ASP.NET MVC Classic\\Templates\\Images\\" : "Utilities\\Sample Creator\\ASP.NET MVC\\Templates\\Images\\";
+                string PathString = platformName == PlatFormName.MVCClassic ? "Utilities\\Sample Creator\\ASP.NET MVC Classic\\Templates\\Images\\" : "Utilities\\Sample Creator\\ASP.NET MVC\\Templates\\Images\\";
                 string basePath = GetBuildInstalledLocation() + PathString;
                 List<XElement> productNode = xElement.Elements("Product").ToList();
                 targetPath = projectPath + "\\App_Data\\";
                 #region Copy App_Data file for selected products
                 foreach (XElement xEle in productNode)
                 {
-                    if (xEle.Attribute("name").Value.Contains("ReportViewer") && (int)platformName == 0)
+                    if (xEle.Attribute("name").Value.Contains("ReportViewer") && platformName == PlatFormName.MVCClassic)
                     {
                         GetSelectedItem("Tablix", "ReportViewer", UserInterface);
                         // The sample-creator path names Sample.rdl directly, while the install
@@ -1995,7 +1995,7 @@ namespace MVCProjectWiardBase
                             wizardproject.ProjectItems.AddFromFile(targetPath + "Sample.rdl");
                         }
                     }
-                    if (xEle.Attribute("name").Value.Contains("PdfViewer") && (int)platformName == 0)
+                    if (xEle.Attribute("name").Value.Contains("PdfViewer") && platformName == PlatFormName.MVCClassic)
                     {
                         path = IsCallFromSampleCreator ? Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) + "\\Templates\\Images\\App_Data\\Barcode.pdf" : basePath + "App_Data\\Barcode.pdf";
                         var localPath = new Uri(path).LocalPath;
@@ -2126,9 +2126,9 @@ namespace MVCProjectWiardBase
         }
 
         /// <summary>
-        /// Copies the Diagram export scripts on platform 0 when DiagramExporting is among the
-        /// chosen features. For OlapClient on MVC it only adds references to scripts expected to be
-        /// in the project already.
+        /// Copies the Diagram export scripts on the classic platform when DiagramExporting is among
+        /// the chosen features. For OlapClient on MVC it only adds references to scripts expected
+        /// to be in the project already.
         /// </summary>
         public string AddFilesInScript(XElement xElement, string projectPath, List<string> featureList, bool IsCallFromSampleCreator, FileReference _fileReference, Project wizardproject, PlatFormName platformName)
         {
@@ -2139,13 +2139,13 @@ namespace MVCProjectWiardBase
                 string targetPath = string.Empty;
                 string encodeStr_filereference = string.Empty;
                 string encodeStr_filePath = string.Empty;
-                string PathString = (int)platformName == 0 ? "Utilities\\Sample Creator\\ASP.NET MVC Classic\\Templates\\Images\\" : "Utilities\\Sample Creator\\ASP.NET MVC\\Templates\\Images\\";
+                string PathString = platformName == PlatFormName.MVCClassic ? "Utilities\\Sample Creator\\ASP.NET MVC Classic\\Templates\\Images\\" : "Utilities\\Sample Creator\\ASP.NET MVC\\Templates\\Images\\";
                 string basePath = GetBuildInstalledLocation() + PathString;
                 List<XElement> productNode = xElement.Elements("Product").ToList();
                 #region Copy Scripts files for selected products
                 foreach (XElement xEle in productNode)
                 {
-                    if (xEle.Attribute("name").Value.Contains("Diagram") && featureList.Contains("DiagramExporting") && (int)platformName == 0)
+                    if (xEle.Attribute("name").Value.Contains("Diagram") && featureList.Contains("DiagramExporting") && platformName == PlatFormName.MVCClassic)
                     {
                         path = IsCallFromSampleCreator ? Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) + "\\Templates\\Images\\Scripts" : basePath + "Scripts";
                         var localPath = new Uri(path + "\\Diagram").LocalPath;
@@ -2216,7 +2216,7 @@ namespace MVCProjectWiardBase
         {
             // Copies the bundled FileExplorer folder into the project root for any product whose
             // name contains "FileExplorer". The return value is always "".
-            string PathString = (int)platformName == 0 ? "Utilities\\Sample Creator\\ASP.NET MVC Classic\\Templates\\Images\\" : "Utilities\\Sample Creator\\ASP.NET MVC\\Templates\\Images\\";
+            string PathString = platformName == PlatFormName.MVCClassic ? "Utilities\\Sample Creator\\ASP.NET MVC Classic\\Templates\\Images\\" : "Utilities\\Sample Creator\\ASP.NET MVC\\Templates\\Images\\";
             string basePath = GetBuildInstalledLocation() + PathString;
             List<XElement> productNode = xElement.Elements("Product").ToList();
             foreach (XElement xEle in productNode)
