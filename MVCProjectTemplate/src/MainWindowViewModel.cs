@@ -1017,7 +1017,7 @@ namespace MVCProjectTemplate
 
                 // IsChecked == null is counted as selected, so a partly checked product with only
                 // some features ticked still enables Create.
-                var selectedProduct = from pdt in this.ProductDetails.Cast<Product>() where pdt.IsChecked == true || pdt.IsChecked == null select pdt;
+                var selectedProduct = from pdt in this.ProductDetails where pdt.IsChecked == true || pdt.IsChecked == null select pdt;
 
                 if (selectedProduct == null || (selectedProduct.Count<Product>() <= 0))
                 {

@@ -278,9 +278,9 @@ namespace MVCProjectWiardBase
 
                 List<string> FeatureList = new List<string>();
                 // The IsChecked != null part adds nothing, because == true already excludes null.
-                var SelectedFeature = _product.Feature.Cast<Feature>().Where(fe => fe.IsChecked == true && fe.IsChecked != null);
+                var SelectedFeature = _product.Feature.Where(fe => fe.IsChecked == true && fe.IsChecked != null);
                 // "Select" is the placeholder item; a combo still showing it counts as not chosen.
-                var SelectedComboFeature = _product.ComboFeatures.Cast<ComboFeatures>().Where(fe => fe.SelectedItem != "Select");
+                var SelectedComboFeature = _product.ComboFeatures.Where(fe => fe.SelectedItem != "Select");
                 foreach (Feature features in SelectedFeature)
                 {
                     string FeatureNameForFilter = replacedetails.FeatureList(_product.Name, features.Text);
@@ -1245,14 +1245,14 @@ namespace MVCProjectWiardBase
             string SelectedItem = "";
 
             //Find the selected product
-            var Selectedproduct = UserInterface.Cast<Product>().Where(pdt => pdt.IsChecked == true || pdt.IsChecked == null);
+            var Selectedproduct = UserInterface.Where(pdt => pdt.IsChecked == true || pdt.IsChecked == null);
 
             //Find the Corresponding Feature in the selected product
             foreach (var selectedProduct in Selectedproduct)
             {
                 // Combos left on "Select" are excluded, so for those this method returns "", not
                 // "Select".
-                var SelectedComboFeature = selectedProduct.ComboFeatures.Cast<ComboFeatures>().Where(fe => fe.SelectedItem != "Select");
+                var SelectedComboFeature = selectedProduct.ComboFeatures.Where(fe => fe.SelectedItem != "Select");
                 if (selectedProduct.Name == Productname)
                 {
                     foreach (var selectedItems in SelectedComboFeature)
@@ -2303,7 +2303,7 @@ namespace MVCProjectWiardBase
                 // Only Packages elements whose MVCVersion attribute equals the mvcVersion string
                 // exactly are kept, for example "MVC4". A Packages element without that attribute
                 // throws.
-                var mvcPackages = packagesInformation.Cast<XElement>().Where(packages => packages.Attribute("MVCVersion").Value.Equals(mvcVersion)).ToList();
+                var mvcPackages = packagesInformation.Where(packages => packages.Attribute("MVCVersion").Value.Equals(mvcVersion)).ToList();
                 List<string> allpackages = new List<string>();
                 foreach (var packages in mvcPackages.Descendants(XName.Get("package")))
                 {
