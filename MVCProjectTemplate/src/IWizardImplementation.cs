@@ -1039,11 +1039,11 @@ namespace MVCProjectTemplate
 
         {
 
-            var tt = Assembly.GetExecutingAssembly();
+            var assembly = Assembly.GetExecutingAssembly();
 
-            var fi = FileVersionInfo.GetVersionInfo(tt.Location);
+            var versionInfo = FileVersionInfo.GetVersionInfo(assembly.Location);
 
-            var s = fi.FileVersion;
+            var fileVersion = versionInfo.FileVersion;
 
             var packagePath = string.Empty;
 
@@ -1053,7 +1053,7 @@ namespace MVCProjectTemplate
 
             {
 
-                var skey32 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Syncfusion\Essential Suite\InstalledVersions\" + s);
+                var skey32 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Syncfusion\Essential Suite\InstalledVersions\" + fileVersion);
 
                 packagePath = skey32.GetValue(null).ToString();
 
@@ -1065,7 +1065,7 @@ namespace MVCProjectTemplate
 
             {
 
-                var skey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Syncfusion\Essential Suite\InstalledVersions\" + s);
+                var skey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Syncfusion\Essential Suite\InstalledVersions\" + fileVersion);
 
                 packagePath = skey.GetValue(null).ToString();
 

@@ -228,8 +228,8 @@ namespace MVCProjectTemplate
             XElement root = XElement.Load(webConfigFilePath);
             // This assumes that system.web and compilation exist. Only a missing assemblies
             // element is reported to the user.
-            XElement root1 = root.Element("system.web").Element("compilation").Element("assemblies");
-            if (root1 == null)
+            XElement assembliesElement = root.Element("system.web").Element("compilation").Element("assemblies");
+            if (assembliesElement == null)
             {
                 MessageBox.Show("No Syncfusion Assemblies can be found in this project.", "Syncfusion Assemblies cannot be migrated");
                 return;
@@ -242,10 +242,10 @@ namespace MVCProjectTemplate
                 // including 2.0.
                 _mvcprojectversion = _mvcprojectversion.StartsWith("3") ? "MVC3" : _mvcprojectversion.StartsWith("4") ? "MVC4" : "MVC5";
                 mvcAssemblyVersion = cmbversion.SelectedItem.ToString();
-                string tmp = mvcAssemblyVersion.Substring(0, 4);
-                tmp = tmp.Replace(".", string.Empty);
+                string majorMinor = mvcAssemblyVersion.Substring(0, 4);
+                majorMinor = majorMinor.Replace(".", string.Empty);
                 int selectedVersion = 0;
-                int.TryParse(tmp, out selectedVersion);
+                int.TryParse(majorMinor, out selectedVersion);
                 currentVersion = GetFrameworkversion(_project.FullName);
                 if (selectedVersion >= 114)
                 {
@@ -446,15 +446,15 @@ namespace MVCProjectTemplate
                         }
                     }
                 }
-                // The attribute list is taken from root1 before root may be reparsed below, so it
-                // still reflects the original config.
-                var elements = root1.Elements("add").Attributes("assembly").ToList();
+                // The attribute list is taken from assembliesElement before root may be reparsed
+                // below, so it still reflects the original config.
+                var elements = assembliesElement.Elements("add").Attributes("assembly").ToList();
 
 
                 if (count > 0)
                 {
                     var str = root.ToString();
-                    var addElements = root1.Elements("add").ToList();
+                    var addElements = assembliesElement.Elements("add").ToList();
 
                     foreach (var addNode in addElements)
                     {
@@ -462,8 +462,8 @@ namespace MVCProjectTemplate
                         {
                             // Entries for missing assemblies are removed by text replacement on
                             // the serialized config. After reparsing, root no longer shares nodes
-                            // with root1, so any later root1.Add does not reach the saved file in
-                            // that case.
+                            // with assembliesElement, so any later assembliesElement.Add does not
+                            // reach the saved file in that case.
                             if (addNode.ToString().Contains(missingValue + ",") && str.Contains(addNode.ToString()))
                             {
                                 str = str.Replace(addNode.ToString(), string.Empty);
@@ -484,7 +484,7 @@ namespace MVCProjectTemplate
                         version = "10.304.0.43";
                         if (!bisExist)
                         {
-                            root1.Add(new XElement("add", new XAttribute("assembly", "Syncfusion.Theme.Base, Version=10.304.0.43, Culture=neutral, PublicKeyToken=3d67ed1f87d44c89")));
+                            assembliesElement.Add(new XElement("add", new XAttribute("assembly", "Syncfusion.Theme.Base, Version=10.304.0.43, Culture=neutral, PublicKeyToken=3d67ed1f87d44c89")));
                         }
                         currentActiveProject.References.Add("Syncfusion.Theme.Base, Version=10.304.0.43, Culture=neutral, PublicKeyToken=3d67ed1f87d44c89");
 
@@ -496,7 +496,7 @@ namespace MVCProjectTemplate
                         {
                             if (!bisExist)
                             {
-                                root1.Add(new XElement("add", new XAttribute("assembly", "Syncfusion.Theme.Base, Version=" + _defaultversion + ", Culture=neutral, PublicKeyToken=3d67ed1f87d44c89")));
+                                assembliesElement.Add(new XElement("add", new XAttribute("assembly", "Syncfusion.Theme.Base, Version=" + _defaultversion + ", Culture=neutral, PublicKeyToken=3d67ed1f87d44c89")));
                             }
                             currentActiveProject.References.Add("Syncfusion.Theme.Base, Version=" + _defaultversion + ", Culture=neutral, PublicKeyToken=3d67ed1f87d44c89");
                         }
@@ -573,11 +573,11 @@ namespace MVCProjectTemplate
         /// <param name="filePath">filepath to be migrated.</param>
         internal void Migrate(string filePath, string version)
         {
-            string[] temp = cmbversion.SelectedItem.ToString().Split('.');
+            string[] versionParts = cmbversion.SelectedItem.ToString().Split('.');
 
-            string temp3 = temp[0] + cmbversion.SelectedItem.ToString().Split('.')[1];
+            string majorMinor = versionParts[0] + cmbversion.SelectedItem.ToString().Split('.')[1];
 
-            int previousVersion = System.Convert.ToInt32(temp3);
+            int previousVersion = System.Convert.ToInt32(majorMinor);
             string str = File.ReadAllText(filePath);
             // Only a web.config has "compilation ... targetFramework" on one line, so mc is empty
             // for the project file. Config-only edits are keyed on this.
@@ -624,7 +624,7 @@ namespace MVCProjectTemplate
             }
 
             {
-                string _current_version = string.Empty;
+                string installLocation = string.Empty;
                 {
                     Regex r1 = new Regex(@"Syncfusion(.*?)Culture");
                     {
@@ -637,7 +637,6 @@ namespace MVCProjectTemplate
                                 VSProject currentActiveProject = (VSProject)_project.Object;
                                 // The minor part allows 1 to _subversion digits, so suffixed
                                 // minors such as "4400" still match when _subversion is 4 or more.
-                                Regex r2 = new Regex("[V|v]ersion\\s*=\\s*[\\d]{1,2}\\.[\\d]{1," + _subversion + "}\\.[\\d]{1,2}\\.[\\d]{1,3}");
                                 {
                                     {
                                         string _RepVal;
@@ -755,12 +754,12 @@ namespace MVCProjectTemplate
                                                                 // The installed-location folder is looked up only
                                                                 // when assemblies come from the install folder. For
                                                                 // the GAC, the full assembly name is used.
-                                                                _current_version = assemblyFrom == AssembliesFrom.InstalledLocation ? GetInstallLocation(item.Key) : string.Empty;
-                                                                if(_commonValidations.AssemblyExist(item.Key, assemblyVersion, _current_version, assemblyfrom.SelectedIndex, _assemblyFullName))
+                                                                installLocation = assemblyFrom == AssembliesFrom.InstalledLocation ? GetInstallLocation(item.Key) : string.Empty;
+                                                                if(_commonValidations.AssemblyExist(item.Key, assemblyVersion, installLocation, assemblyfrom.SelectedIndex, _assemblyFullName))
                                                                 {
                                                                     // An installed reference is added by file path. A
                                                                     // GAC reference is added by its strong name.
-                                                                    _assemblyFullName = assemblyFrom == AssembliesFrom.InstalledLocation ? _current_version + item.Key + ".dll" : item.Value;
+                                                                    _assemblyFullName = assemblyFrom == AssembliesFrom.InstalledLocation ? installLocation + item.Key + ".dll" : item.Value;
                                                                     currentActiveProject.References.Add(_assemblyFullName);
                                                                 }
                                                             }
@@ -845,11 +844,11 @@ namespace MVCProjectTemplate
                             }
                             VSLangProj.Reference CurrProjReference = project.References.Find(NameVersion);
 
-                            string[] temp = cmbversion.SelectedItem.ToString().Split('.');
+                            string[] versionParts = cmbversion.SelectedItem.ToString().Split('.');
 
-                            string temp3 = temp[0] + cmbversion.SelectedItem.ToString().Split('.')[1];
+                            string majorMinor = versionParts[0] + cmbversion.SelectedItem.ToString().Split('.')[1];
 
-                            var previousVersion = System.Convert.ToInt32(temp3);
+                            var previousVersion = System.Convert.ToInt32(majorMinor);
                             if (CurrProjReference != null)
                             {
                                 isAssemblyFound = true;
@@ -1006,10 +1005,10 @@ namespace MVCProjectTemplate
             // text. Versions below 114 are refused, and Convert is disabled.
             if (isMVC5Project || projectFileContents.Contains("System.Web.Mvc, Version=5.0.0.0"))
             {
-                string[] temp2 = cmbversion.SelectedItem.ToString().Split('.');
+                string[] versionParts = cmbversion.SelectedItem.ToString().Split('.');
 
-                string temp4 = temp2[0] + temp2[1];
-                var selectedVersion = System.Convert.ToInt32(temp4);
+                string majorMinor = versionParts[0] + versionParts[1];
+                var selectedVersion = System.Convert.ToInt32(majorMinor);
                 if (selectedVersion < 114)
                 {
                     this.ErrorMessage.Visibility = Visibility.Visible;

@@ -471,11 +471,11 @@ namespace MVCProjectTemplate
                 }
                 foreach (ProjectItem projectItem in projectContent.ProjectItems)
                 {
-                    foreach (ProjectItem item3 in projectItem.ProjectItems)
+                    foreach (ProjectItem nestedItem in projectItem.ProjectItems)
                     {
-                        if (item3.Name.Equals(fileName))
+                        if (nestedItem.Name.Equals(fileName))
                         {
-                            return item3;
+                            return nestedItem;
                         }
                     }
                 }
@@ -530,12 +530,12 @@ namespace MVCProjectTemplate
             var query = from el in xElement.Elements("Product") where (string)el.Attribute("name") == product select el;
             // First() throws when the product name is not in the XML. The caller's outer catch
             // then shows that message.
-            var el1 = query.First();
-            var assembliesElement = el1.Element("assemblies");
+            var productElement = query.First();
+            var assembliesElement = productElement.Element("assemblies");
 
-            if (assembliesElement != null && el1.Element("References") != null)
+            if (assembliesElement != null && productElement.Element("References") != null)
             {
-                referenceElement = el1.Element("References").Elements();
+                referenceElement = productElement.Element("References").Elements();
 
                 foreach (XElement element in referenceElement)
                 {
@@ -683,14 +683,14 @@ namespace MVCProjectTemplate
             // while other platforms reload the raw file.
             xElement = platformName == TargetPlatform.JS ? XElement.Parse(tempXMLData) : XElement.Load(sXmlPath);
             var query = from el in xElement.Elements("Product") where (string)el.Attribute("name") == product select el;
-            XElement e1 = query.First();
-            XElement assembliesElement = e1.Element("assemblies");
+            XElement productElement = query.First();
+            XElement assembliesElement = productElement.Element("assemblies");
             if (assembliesElement != null)
             {
-                XElement namespaceElement = e1.Element("namespaces");
-                XElement httpHandlerElement = e1.Element("httpHandlers");
-                XElement handlerElement = e1.Element("handlers");
-                XElement controlsElement = e1.Element("controls");
+                XElement namespaceElement = productElement.Element("namespaces");
+                XElement httpHandlerElement = productElement.Element("httpHandlers");
+                XElement handlerElement = productElement.Element("handlers");
+                XElement controlsElement = productElement.Element("controls");
                 string refElementText = assembliesElement.ToString();
                 refElementText = isMVC5 ? refElementText : refElementText.Replace(_projectWizardBase.baseClassicVersion, _projectWizardBase.baseVersion);
                 assembliesElement = XElement.Parse(refElementText);
@@ -966,7 +966,6 @@ namespace MVCProjectTemplate
                 {
                     if (node.OuterXml.Contains("SyncfusionTheme"))
                     {
-                        XmlNode selectcertainnode = xmlDoc.SelectSingleNode("SyncfusionTheme");
                         // Strips the old setting by string replacement over the whole document,
                         // then appends the new key.
                         xmlDoc.DocumentElement.InnerXml = xmlDoc.DocumentElement.InnerXml.Replace(node.OuterXml, string.Empty);
@@ -1037,12 +1036,11 @@ namespace MVCProjectTemplate
                 {
 
                     string tempPath;
-                    string path1 = System.IO.Path.GetTempPath();
                     // Each resource is written to its own fresh temp directory, so AppendAllText
                     // always starts with an empty file.
                     tempPath = GetTemporaryDirectory() + "\\" + ExtractFileName(name);
-                    var name2 = GetType().Assembly.GetManifestResourceStream(name);
-                    var reader = new StreamReader(name2);
+                    var resourceStream = GetType().Assembly.GetManifestResourceStream(name);
+                    var reader = new StreamReader(resourceStream);
                     // Site.Master is the only resource whose text changes: the VB output swaps C#
                     // for VB and drops "@;", while the C# output turns "@;" into ";".
                     if (sourceFileName == "Site.Master" && language == MVCProjectLanguage.VB)
@@ -1148,24 +1146,24 @@ namespace MVCProjectTemplate
             {
                 isCS = false;
             }
-            ProjectItem pi2 = null;
+            ProjectItem masterPage = null;
             // An ASPX layout takes priority, then the C# Razor layout in C# projects, then the VB
             // Razor layout.
             if (this.MasterPage(commonObjects.ASPXDesktopMaster) != null)
             {
-                pi2 = this.MasterPage(commonObjects.ASPXDesktopMaster);
+                masterPage = this.MasterPage(commonObjects.ASPXDesktopMaster);
             }
             else if (isCS && this.MasterPage(commonObjects.CSharpRazorDesktopMaster) != null)
             {
-                pi2 = this.MasterPage(commonObjects.CSharpRazorDesktopMaster);
+                masterPage = this.MasterPage(commonObjects.CSharpRazorDesktopMaster);
             }
             else if (this.MasterPage(commonObjects.VBRazorDesktopMaster) != null)
             {
-                pi2 = this.MasterPage(commonObjects.VBRazorDesktopMaster);
+                masterPage = this.MasterPage(commonObjects.VBRazorDesktopMaster);
             }
-            if (pi2 != null)
+            if (masterPage != null)
             {
-                this.WriteContentinMasterPage(pi2, isCS, commonObjects, products);
+                this.WriteContentinMasterPage(masterPage, isCS, commonObjects, products);
             }
         }
 

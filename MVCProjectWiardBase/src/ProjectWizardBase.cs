@@ -1890,10 +1890,10 @@ namespace MVCProjectWiardBase
                             ProcessCopy(localPath, targetPath + "\\", IsCallFromSampleCreator);
                             // Every file already in the target App_GlobalResources is referenced,
                             // including ones that were there before the copy.
-                            var _Test = System.IO.Directory.GetFiles(targetPath);
+                            var resourceFiles = System.IO.Directory.GetFiles(targetPath);
                             if (IsCallFromSampleCreator)
                             {
-                                foreach (var file in _Test)
+                                foreach (var file in resourceFiles)
                                 {
                                     encodeStr_filereference = _fileReference.AppGlobalResourceFile.Replace("$FileName$", Path.GetFileName(file)).Replace('`', '"');
                                     retStr += !retStr.Contains(encodeStr_filereference) ? (encodeStr_filereference) : "";
