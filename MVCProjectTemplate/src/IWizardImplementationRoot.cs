@@ -17,8 +17,7 @@ namespace MVCProjectTemplate
     public class IWizardImplementationRoot : IWizard
     {
         /// <summary>
-        /// Never read in the shown code; the wizard outcome is tracked through _customMessageRoot
-        /// instead.
+        /// Never read; the wizard outcome is tracked through _customMessageRoot instead.
         /// </summary>
         private bool bProAdd = true;
         string _destinationPath = string.Empty;
@@ -309,7 +308,7 @@ namespace MVCProjectTemplate
         public static TargetPlatform targetPlatform;
         public static string targetvspath = string.Empty;
         /// <summary>
-        /// Never read in the shown code.
+        /// Never read.
         /// </summary>
         public static bool shouldProceed;
 

@@ -3,9 +3,9 @@ using System;
 namespace MVCProjectWiardBase
 {
     /// <summary>
-    /// Project-file item templates. $FileName$ is replaced with a file name, and the backticks
-    /// presumably become double quotes before the text is written, since the raw text would not be
-    /// valid XML.
+    /// Project-file item templates. $FileName$ is replaced with a file name, and the callers turn
+    /// the backticks into double quotes before the text is written, since the raw text would not
+    /// be valid XML.
     /// </summary>
     public class FileReference
     {

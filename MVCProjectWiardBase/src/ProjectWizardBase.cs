@@ -2283,7 +2283,7 @@ namespace MVCProjectWiardBase
                 foreach (KeyValuePair<string, string> package in allpackages)
                 {
                     // Each package is installed with its exact configured version from the bundled
-                    // folder, with dependency resolution off.
+                    // folder; the final false (ignoreDependencies) leaves dependency resolution on.
                     packageInstaller.InstallPackage(folder, wizardproject, package.Key, package.Value, false);
                 }
             }
@@ -2366,8 +2366,8 @@ namespace MVCProjectWiardBase
                     if (allpackages.Contains(pair.Key))
                     {
                         // Passing the local folder as the source makes NuGet install from the
-                        // files on disk. The final false turns off dependency resolution, so every
-                        // needed package has to be listed and present in that folder.
+                        // files on disk. The final false (ignoreDependencies) leaves dependency
+                        // resolution on.
                         packageInstaller.InstallPackage(folder, wizardproject, pair.Key, finalStr, false);
                     }
 
