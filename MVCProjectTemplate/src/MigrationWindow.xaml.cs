@@ -575,7 +575,7 @@ namespace MVCProjectTemplate
         {
             string[] versionParts = cmbversion.SelectedItem.ToString().Split('.');
 
-            string majorMinor = versionParts[0] + cmbversion.SelectedItem.ToString().Split('.')[1];
+            string majorMinor = versionParts[0] + versionParts[1];
 
             int previousVersion = System.Convert.ToInt32(majorMinor);
             string str = File.ReadAllText(filePath);
@@ -846,7 +846,7 @@ namespace MVCProjectTemplate
 
                             string[] versionParts = cmbversion.SelectedItem.ToString().Split('.');
 
-                            string majorMinor = versionParts[0] + cmbversion.SelectedItem.ToString().Split('.')[1];
+                            string majorMinor = versionParts[0] + versionParts[1];
 
                             var previousVersion = System.Convert.ToInt32(majorMinor);
                             if (CurrProjReference != null)
